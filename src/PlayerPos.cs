@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlayerPos : MonoBehaviour
+{
+    private void Start()
+    {
+        
+    }
+    void Update()
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlayerPosition : MonoBehaviour
+{
+    private void Start()
+    {
+        
+    }
+    void Update()
+    {
+    }
+}

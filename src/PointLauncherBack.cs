@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class PointLauncherBack : MonoBehaviour
+{
+    private void Start()
+    {
+
+    }
+    void Update()
+    {
+
+    }
+}
