@@ -1,0 +1,298 @@
+// Stand-in for Unity's physics (Physics, Rigidbody, colliders, RaycastHit, Collision): rays and
+// sphere casts against enabled colliders, bodies moved by their velocity each fixed step, and
+// trigger and collision messages when colliders' world bounds start or stop overlapping.
+// No collision response and no layer matrix.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+    [Flags]
+    public enum RigidbodyConstraints
+    {
+        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16,
+        FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+    }
+
+    public class PhysicMaterial : Object
+    {
+        public float dynamicFriction = 0.6f, staticFriction = 0.6f, bounciness;
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity, angularVelocity;
+        public bool isKinematic, useGravity = true;
+        public float mass = 1f, drag, angularDrag = 0.05f;
+        public Vector3 inertiaTensor = Vector3.one;
+        public Quaternion inertiaTensorRotation = Quaternion.identity;
+        public RigidbodyConstraints constraints;
+        public bool freezeRotation
+        {
+            get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; }
+            set { constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation; }
+        }
+        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+        public void MovePosition(Vector3 p) { transform.position = p; }
+
+        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+        public void AddForce(Vector3 force, ForceMode mode) { if (!isKinematic) velocity += Change(force, mode); }
+        public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
+        public void AddTorque(Vector3 torque, ForceMode mode) { if (!isKinematic) angularVelocity += Change(torque, mode); }
+        Vector3 Change(Vector3 f, ForceMode mode)
+        {
+            switch (mode)
+            {
+                case ForceMode.Force: return f / mass * Time.fixedDeltaTime;
+                case ForceMode.Acceleration: return f * Time.fixedDeltaTime;
+                case ForceMode.Impulse: return f / mass;
+                default: return f;
+            }
+        }
+
+        internal void Step(float dt)
+        {
+            if (useGravity) velocity += Physics.gravity * dt;
+            if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0f;
+            if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0f;
+            if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0f;
+            transform.position += velocity * dt;
+            if (!freezeRotation && angularVelocity.sqrMagnitude > 1e-12f)
+                transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
+        }
+    }
+
+    public class ConstantForce : Component
+    {
+        public Vector3 force, relativeForce, torque;
+    }
+
+    public abstract class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+        public PhysicMaterial material = new PhysicMaterial();
+        public Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
+        public abstract Bounds bounds { get; }
+        internal abstract float Distance(Vector3 p);
+        internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
+        protected float MaxScale()
+        {
+            Vector3 s = transform.lossyScale;
+            return Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
+        }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f;
+        Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
+        public override Bounds bounds { get { float r = radius * MaxScale(); return new Bounds(WorldCenter, Vector3.one * 2f * r); } }
+        internal override float Distance(Vector3 p) { return (p - WorldCenter).magnitude - radius * MaxScale(); }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+        Vector3 Half
+        {
+            get { Vector3 h = Vector3.Scale(size, transform.lossyScale) * 0.5f; return new Vector3(Mathf.Abs(h.x), Mathf.Abs(h.y), Mathf.Abs(h.z)); }
+        }
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector3 h = Half, c = transform.TransformPoint(center), e = Vector3.zero;
+                foreach (Vector3 axis in new[] { Vector3.right * h.x, Vector3.up * h.y, Vector3.forward * h.z })
+                {
+                    Vector3 w = transform.rotation * axis;
+                    e += new Vector3(Mathf.Abs(w.x), Mathf.Abs(w.y), Mathf.Abs(w.z));
+                }
+                return new Bounds(c, e * 2f);
+            }
+        }
+        internal override float Distance(Vector3 p)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (p - transform.TransformPoint(center));
+            Vector3 h = Half;
+            Vector3 q = new Vector3(Mathf.Abs(local.x) - h.x, Mathf.Abs(local.y) - h.y, Mathf.Abs(local.z) - h.z);
+            Vector3 outside = new Vector3(Mathf.Max(q.x, 0f), Mathf.Max(q.y, 0f), Mathf.Max(q.z, 0f));
+            return outside.magnitude + Mathf.Min(Mathf.Max(q.x, Mathf.Max(q.y, q.z)), 0f);
+        }
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center;
+        public float radius = 0.5f, height = 2f;
+        public int direction = 1;
+        void Segment(out Vector3 a, out Vector3 b, out float r)
+        {
+            Vector3 axis = direction == 0 ? Vector3.right : direction == 2 ? Vector3.forward : Vector3.up;
+            Vector3 s = transform.lossyScale;
+            float along = Mathf.Abs(direction == 0 ? s.x : direction == 2 ? s.z : s.y);
+            r = radius * MaxScale();
+            float half = Mathf.Max(height * along * 0.5f - r, 0f);
+            Vector3 c = transform.TransformPoint(center), d = transform.rotation * axis;
+            a = c - d * half;
+            b = c + d * half;
+        }
+        public override Bounds bounds
+        {
+            get
+            {
+                Segment(out Vector3 a, out Vector3 b, out float r);
+                Vector3 min = new Vector3(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y), Mathf.Min(a.z, b.z)) - Vector3.one * r;
+                Vector3 max = new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z)) + Vector3.one * r;
+                return new Bounds((min + max) * 0.5f, max - min);
+            }
+        }
+        internal override float Distance(Vector3 p)
+        {
+            Segment(out Vector3 a, out Vector3 b, out float r);
+            Vector3 ab = b - a;
+            float t = ab.sqrMagnitude < 1e-12f ? 0f : Mathf.Clamp01(Vector3.Dot(p - a, ab) / ab.sqrMagnitude);
+            return (p - (a + ab * t)).magnitude - r;
+        }
+    }
+
+    public struct RaycastHit
+    {
+        public Vector3 point, normal;
+        public float distance;
+        public Collider collider;
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
+    }
+
+    public class Collision
+    {
+        public Collider collider;
+        public Vector3 relativeVelocity;
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+    }
+
+    public static class Physics
+    {
+        public const int DefaultRaycastLayers = ~(1 << 2);
+        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+        public static bool queriesHitTriggers = true;
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        internal static void Reset()
+        {
+            gravity = new Vector3(0f, -9.81f, 0f);
+            queriesHitTriggers = true;
+            touching = new HashSet<(Collider, Collider)>();
+        }
+
+        static List<Collider> Colliders() { return World.FindObjects(typeof(Collider)).Cast<Collider>().Where(c => c.Live).ToList(); }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction)
+        {
+            return Raycast(origin, direction, out RaycastHit hit, Mathf.Infinity);
+        }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
+        {
+            return Raycast(origin, direction, out RaycastHit hit, maxDistance);
+        }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
+        {
+            return Raycast(origin, direction, out hitInfo, Mathf.Infinity);
+        }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance,
+            int layerMask = DefaultRaycastLayers, QueryTriggerInteraction query = QueryTriggerInteraction.UseGlobal)
+        {
+            return SphereCast(origin, 0f, direction, out hitInfo, maxDistance, layerMask, query);
+        }
+
+        public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity,
+            int layerMask = DefaultRaycastLayers, QueryTriggerInteraction query = QueryTriggerInteraction.UseGlobal)
+        {
+            hitInfo = new RaycastHit();
+            Vector3 dir = direction.normalized;
+            if (dir == Vector3.zero) return false;
+            bool triggers = query == QueryTriggerInteraction.Collide || (query == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+            float best = float.PositiveInfinity;
+            foreach (Collider c in Colliders())
+            {
+                if ((layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !triggers)) continue;
+                if (c.Distance(origin) - radius <= 0f) continue;
+                float t = 0f, limit = Mathf.Min(maxDistance, best);
+                for (int i = 0; i < 500 && t <= limit; i++)
+                {
+                    Vector3 p = origin + dir * t;
+                    float d = c.Distance(p) - radius;
+                    if (d < 1e-4f)
+                    {
+                        best = t;
+                        Vector3 n = Normal(c, p);
+                        hitInfo = new RaycastHit { point = p - n * radius, normal = n, distance = t, collider = c };
+                        break;
+                    }
+                    t += Mathf.Max(d, 1e-4f);
+                }
+            }
+            return hitInfo.collider != null;
+        }
+
+        static Vector3 Normal(Collider c, Vector3 p)
+        {
+            const float e = 1e-3f;
+            return new Vector3(
+                c.Distance(p + Vector3.right * e) - c.Distance(p - Vector3.right * e),
+                c.Distance(p + Vector3.up * e) - c.Distance(p - Vector3.up * e),
+                c.Distance(p + Vector3.forward * e) - c.Distance(p - Vector3.forward * e)).normalized;
+        }
+
+        internal static void Step(float dt)
+        {
+            foreach (Rigidbody body in World.FindObjects(typeof(Rigidbody)).Cast<Rigidbody>().ToList())
+                if (!body.isKinematic && !body.destroyed) body.Step(dt);
+
+            List<Collider> colliders = Colliders();
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < colliders.Count; i++)
+                for (int j = i + 1; j < colliders.Count; j++)
+                {
+                    Collider a = colliders[i], b = colliders[j];
+                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    if ((ra == null && rb == null) || ra == rb) continue;
+                    if (a.bounds.Intersects(b.bounds)) now.Add((a, b));
+                }
+            foreach ((Collider a, Collider b) in now)
+                if (!touching.Contains((a, b))) Contact(a, b, true);
+            foreach ((Collider a, Collider b) in touching)
+                if (!now.Contains((a, b)) && a.Live && b.Live) Contact(a, b, false);
+            touching = now;
+        }
+
+        static void Contact(Collider a, Collider b, bool enter)
+        {
+            bool trigger = a.isTrigger || b.isTrigger;
+            Vector3 va = a.attachedRigidbody ? a.attachedRigidbody.velocity : Vector3.zero;
+            Vector3 vb = b.attachedRigidbody ? b.attachedRigidbody.velocity : Vector3.zero;
+            string message = (trigger ? "OnTrigger" : "OnCollision") + (enter ? "Enter" : "Exit");
+            Deliver(a, message, trigger ? (object)b : new Collision { collider = b, relativeVelocity = vb - va });
+            Deliver(b, message, trigger ? (object)a : new Collision { collider = a, relativeVelocity = va - vb });
+        }
+
+        static void Deliver(Collider to, string message, object arg)
+        {
+            List<GameObject> targets = new List<GameObject> { to.gameObject };
+            Rigidbody body = to.attachedRigidbody;
+            if (body != null && body.gameObject != to.gameObject) targets.Add(body.gameObject);
+            foreach (GameObject g in targets)
+                foreach (MonoBehaviour m in g.GetComponents<MonoBehaviour>())
+                    if (!m.destroyed && g.activeInHierarchy) World.Send(m, message, arg);
+        }
+    }
+}

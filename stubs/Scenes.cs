@@ -1,0 +1,103 @@
+// Stand-in for Unity's SceneManager, Scene, AsyncOperation and Resources: scenes are build
+// functions registered by the host; Resources.Load gives a blank object for a placeholder
+// shipped in src/Resources.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class AsyncOperation
+    {
+        public bool isDone { get; internal set; }
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path)
+        {
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".prefab");
+            if (!File.Exists(file)) return null;
+            GameObject asset = new GameObject(path);
+            World.objects.Remove(asset);
+            return asset;
+        }
+        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name { get; internal set; }
+        public int buildIndex { get; internal set; }
+        public bool IsValid() { return name != null; }
+    }
+
+    public static class SceneManager
+    {
+        internal static readonly List<(string name, Action build)> registered = new List<(string, Action)>();
+        internal static string loaded;
+        static string pending;
+        static AsyncOperation pendingOperation;
+
+        internal static void Reset()
+        {
+            registered.Clear();
+            loaded = pending = null;
+            pendingOperation = null;
+        }
+
+        internal static bool Known(string name)
+        {
+            if (registered.Any(s => s.name == name)) return true;
+            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+            return false;
+        }
+
+        public static void LoadScene(string sceneName)
+        {
+            if (Known(sceneName)) pending = sceneName;
+        }
+        public static void LoadScene(int index)
+        {
+            if (index >= 0 && index < registered.Count) pending = registered[index].name;
+            else Debug.LogError("Scene with build index: " + index + " couldn't be loaded because it has not been added to the build settings.");
+        }
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            if (!Known(sceneName)) return null;
+            pending = sceneName;
+            pendingOperation = new AsyncOperation();
+            return pendingOperation;
+        }
+        public static Scene GetSceneAt(int index) { return GetActiveScene(); }
+        public static Scene GetActiveScene()
+        {
+            return new Scene { name = loaded, buildIndex = registered.FindIndex(s => s.name == loaded) };
+        }
+        public static int sceneCount { get { return loaded == null ? 0 : 1; } }
+
+        internal static void LoadPending()
+        {
+            if (pending == null) return;
+            string name = pending;
+            AsyncOperation operation = pendingOperation;
+            pending = null;
+            pendingOperation = null;
+            LoadNow(name);
+            if (operation != null) operation.isDone = true;
+        }
+
+        internal static void LoadNow(string name)
+        {
+            foreach (GameObject g in World.objects.Where(g => g.transform.parent == null).ToList()) World.Destroy(g);
+            loaded = name;
+            World.building = true;
+            registered.First(s => s.name == name).build();
+            World.FinishBuild(true);
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty world and the scripts' static fields as they were
+/// before any test ran.</summary>
+public abstract class SceneTest
+{
+    static readonly List<(FieldInfo field, object value)> initialStatics = typeof(HelpOverlayUI).Assembly.GetTypes()
+        .Where(t => t.Namespace == null)
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsPrimitive || f.FieldType == typeof(string)))
+        .Select(f => (f, f.GetValue(null))).ToList();
+
+    protected SceneTest()
+    {
+        foreach ((FieldInfo field, object value) in initialStatics) field.SetValue(null, value);
+        Host.Reset();
+        Host.Quiet = true;
+    }
+
+    protected static T Make<T>(string name, GameObject parent = null) where T : Component
+    {
+        GameObject g = new GameObject(name);
+        if (parent != null) g.transform.SetParent(parent.transform, false);
+        return g.AddComponent<T>();
+    }
+}
