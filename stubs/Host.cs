@@ -23,13 +23,20 @@ namespace UnityEngine
             Random.Reset();
         }
 
-        /// <summary>Builds objects as a loaded scene: scripts wake after build returns, with
-        /// blank placeholders in the serialized references left unassigned.</summary>
+        /// <summary>Builds objects as a loaded scene: scripts wake after build returns.</summary>
         public static void Build(Action build)
         {
             World.building = true;
             build();
-            World.FinishBuild(true);
+            World.FinishBuild();
+        }
+
+        /// <summary>Gives the script's unassigned serialized references blank placeholders, as
+        /// the scene it was made for gives them.</summary>
+        public static T Placeholders<T>(T script) where T : MonoBehaviour
+        {
+            UnityEngine.Placeholders.Fill(script);
+            return script;
         }
 
         public static void RegisterScene(string name, Action build) { SceneManager.registered.Add((name, build)); }
@@ -70,7 +77,7 @@ namespace UnityEngine
             for (Type t = script.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsNotSerialized || f.GetValue(script) != null) continue;
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute)) || f.GetValue(script) != null) continue;
                     object blank = Blank(f.FieldType, f.Name);
                     if (blank != null) f.SetValue(script, blank);
                 }

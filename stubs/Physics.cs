@@ -25,7 +25,13 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity;
-        public bool isKinematic, useGravity = true;
+        public bool useGravity = true;
+        bool kinematic;
+        public bool isKinematic
+        {
+            get { return kinematic; }
+            set { if (value) velocity = angularVelocity = Vector3.zero; kinematic = value; }
+        }
         public float mass = 1f, drag, angularDrag = 0.05f;
         public Vector3 inertiaTensor = Vector3.one;
         public Quaternion inertiaTensorRotation = Quaternion.identity;

@@ -97,7 +97,7 @@ namespace UnityEngine.SceneManagement
             loaded = name;
             World.building = true;
             registered.First(s => s.name == name).build();
-            World.FinishBuild(true);
+            World.FinishBuild();
         }
     }
 }

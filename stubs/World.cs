@@ -41,12 +41,11 @@ namespace UnityEngine
             if (building) pending.Add(b); else Wake(b);
         }
 
-        internal static void FinishBuild(bool placeholders = false)
+        internal static void FinishBuild()
         {
             building = false;
             List<Behaviour> woken = pending;
             pending = new List<Behaviour>();
-            if (placeholders) foreach (Behaviour b in woken) Placeholders.Fill(b);
             foreach (Behaviour b in woken) Wake(b);
         }
 

@@ -14,7 +14,7 @@ public abstract class SceneTest
     static readonly List<(FieldInfo field, object value)> initialStatics = typeof(HelpOverlayUI).Assembly.GetTypes()
         .Where(t => t.Namespace == null)
         .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-        .Where(f => !f.IsLiteral && !f.IsInitOnly && (f.FieldType.IsPrimitive || f.FieldType == typeof(string)))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly)
         .Select(f => (f, f.GetValue(null))).ToList();
 
     protected SceneTest()
