@@ -184,10 +184,10 @@ public class Level
                 Label("Text", button.transform);
             }
         }
-        Item("Left Launcher", true, false, true, "Spring", 20f);
-        Item("Right Launcher", false, true, true, "Spring", 20f);
-        Item("Left Cable", true, false, false, "Rope", 10f);
-        Item("Right Cable", false, true, false, "Rope", 10f);
+        Item("Left Launcher", launcherUI.transform, true, false, true, "Spring", 20f);
+        Item("Right Launcher", launcherUI.transform, false, true, true, "Spring", 20f);
+        Item("Left Cable", launcherUI.transform, true, false, false, "Rope", 10f);
+        Item("Right Cable", launcherUI.transform, false, true, false, "Rope", 10f);
 
         GameObject pauseCanvas = new GameObject("Pause Menu Canvas");
         pauseCanvas.transform.SetParent(ui, false);
@@ -203,22 +203,22 @@ public class Level
         Add<HelpOverlayUI>("Help", ui).helpOverlayGameObject = helpOverlay;
     }
 
-    LauncherSettings Item(string name, bool leftHand, bool rightHand, bool launcher, string displayName, float value)
+    /// <summary>A launcher or cable under the given parent: held in a hand when one is named.</summary>
+    public static LauncherSettings Item(string name, Transform parent, bool leftHand, bool rightHand, bool launcher, string displayName, float value)
     {
-        LauncherSettings item = Add<LauncherSettings>(name, launcherUI.transform);
+        LauncherSettings item = Add<LauncherSettings>(name, parent);
         item.gameObject.AddComponent<MeshRenderer>();
         item.gameObject.AddComponent<BoxCollider>().isTrigger = true;
         item.isLauncher = launcher;
         item.isCable = !launcher;
         item.launcherTypeSpring1 = launcher;
         item.cableTypeCable1 = !launcher;
-        item.heldByPlayer = true;
+        item.heldByPlayer = leftHand || rightHand;
         item.leftHand = leftHand;
         item.rightHand = rightHand;
-        item.selectedInUILeft = leftHand;
-        item.selectedInUIRight = rightHand;
         item.displayName = displayName;
         if (launcher) item.launcherStrength = value; else item.cableLength = value;
+        Host.Placeholders(item).levelTimingObject = null;
         return item;
     }
 }

@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Tests that play the example's level: built, started and resumed from the start
+/// screen, as a player would.</summary>
+public abstract class LevelTest : SceneTest
+{
+    protected Level level;
+
+    protected Level Play()
+    {
+        level = Level.Build();
+        Host.Step(2);
+        Host.Tap("escape");
+        return level;
+    }
+
+    protected static void StepUntil(Func<bool> done, int maxFrames = 300)
+    {
+        for (int i = 0; i < maxFrames && !done(); i++) Host.Step();
+        Assert.True(done(), "not reached in " + maxFrames + " frames");
+    }
+
+    /// <summary>Fires a hand's projectile and waits until it sticks.</summary>
+    protected static void Stick(bool left)
+    {
+        Host.Tap(left ? "mouse0" : "mouse1");
+        StepUntil(() => left ? NewBehaviourScript.leftIsSticking : NewBehaviourScript.rightIsSticking);
+    }
+
+    protected void Hold(int frames, params string[] keys)
+    {
+        Host.SetInput(keys);
+        Host.Step(frames);
+        Host.SetInput();
+    }
+}
