@@ -169,6 +169,8 @@ public class Level
         l.leftCableTightText = Label("Left Tight", ui); l.rightCableTightText = Label("Right Tight", ui);
         l.leftCableStuckText = Label("Left Stuck", ui); l.rightCableStuckText = Label("Right Stuck", ui);
         l.leftCableLockedText = Label("Left Locked", ui); l.rightCableLockedText = Label("Right Locked", ui);
+        l.readyIndicatorLeft = Add<MeshRenderer>("Left Ready Indicator", ui).gameObject;
+        l.readyIndicatorRight = Add<MeshRenderer>("Right Ready Indicator", ui).gameObject;
         l.selectedLeftColour = new Color32(0, 0, 255, 255);
         l.selectedRightColour = new Color32(255, 0, 0, 255);
         l.unselectedColour = new Color32(255, 255, 255, 255);

@@ -36,7 +36,7 @@ public class ButtonConfirmSelection : MonoBehaviour
     void Update()
     {
         // Reapplied every frame, since the shared flag can change at any time.
-        if (LaunchMethodUI.cancelOrConfirmHighlighted == false)
+        if (LaunchMethodUI.cancelOrConfirmHighlighted == true)
         {
             theColor.highlightedColor = Color.yellow;
             theColor.normalColor = Color.white;

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>Tests that play the example's level: built, started and resumed from the start
@@ -35,4 +36,21 @@ public abstract class LevelTest : SceneTest
         Host.Step(frames);
         Host.SetInput();
     }
+
+    /// <summary>A launcher or cable lying in the level where the player stands.</summary>
+    protected LauncherSettings Pickup(string name, bool launcher, float value, bool leftHandOnly = false)
+    {
+        LauncherSettings item = null;
+        Host.Build(() =>
+        {
+            Transform place = new GameObject("Pickups").transform;
+            place.position = level.player.transform.position;
+            item = Level.Item(name, place, false, false, launcher, name, value);
+            item.leftHandOnly = leftHandOnly;
+        });
+        Host.Step(2);
+        return item;
+    }
+
+    protected static string Line(string list, int n) { return GameObject.Find(list + "/" + n + "/Text").GetComponent<Text>().text; }
 }
