@@ -53,7 +53,9 @@ namespace UnityEngine.SceneManagement
         internal static bool Known(string name)
         {
             if (registered.Any(s => s.name == name)) return true;
-            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+            string message = "Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.";
+            World.errors.Add(message);
+            Debug.LogError(message);
             return false;
         }
 
