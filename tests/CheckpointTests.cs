@@ -7,13 +7,6 @@ public class CheckpointTests : LevelTest
     CanvasGroup black;
     AudioSource crash;
 
-    static T Trigger<T>(string name, Vector3 position) where T : MonoBehaviour
-    {
-        BoxCollider box = Level.Add<BoxCollider>(name, null, position);
-        box.isTrigger = true;
-        return box.gameObject.AddComponent<T>();
-    }
-
     void AddCheckpoints()
     {
         Host.Build(() =>

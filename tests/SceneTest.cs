@@ -30,4 +30,23 @@ public abstract class SceneTest
         if (parent != null) g.transform.SetParent(parent.transform, false);
         return g.AddComponent<T>();
     }
+
+    /// <summary>The player body as the triggers see it: tagged Player on layer 9, with a
+    /// Rigidbody without gravity and a capsule.</summary>
+    protected static GameObject Player(Vector3 position)
+    {
+        GameObject player = new GameObject("RigidBodyFPSController") { tag = "Player", layer = 9 };
+        player.transform.position = position;
+        player.AddComponent<Rigidbody>().useGravity = false;
+        player.AddComponent<CapsuleCollider>();
+        return player;
+    }
+
+    protected static T Trigger<T>(string name, Vector3 position) where T : MonoBehaviour
+    {
+        BoxCollider box = new GameObject(name).AddComponent<BoxCollider>();
+        box.transform.position = position;
+        box.isTrigger = true;
+        return box.gameObject.AddComponent<T>();
+    }
 }
