@@ -2,18 +2,19 @@ using UnityEngine;
 
 public class PositionSave : MonoBehaviour
 {
-    private Transform savedTransform;
+    private Vector3 savedPosition, savedScale;
+    private Quaternion savedRotation;
 
     public void SavePosition()
     {
-        savedTransform = transform;
+        savedPosition = transform.position; savedRotation = transform.rotation; savedScale = transform.localScale;
 
     }
 
     public void RestorePosition()
     {        
-            transform.position = savedTransform.position;
-            transform.rotation = savedTransform.rotation;
-            transform.localScale = savedTransform.localScale;
+            transform.position = savedPosition;
+            transform.rotation = savedRotation;
+            transform.localScale = savedScale;
     }
 }

@@ -101,7 +101,6 @@ namespace UnityEngine
         {
             Time.unscaledDeltaTime = unscaledDelta;
             Time.deltaTime = unscaledDelta * Time.timeScale;
-            Time.time += Time.deltaTime;
             Time.frameCount++;
             foreach (Behaviour b in Behaviours())
                 if (!b.started && b.isActiveAndEnabled) { b.started = true; Send(b, "Start"); }
@@ -118,6 +117,7 @@ namespace UnityEngine
             foreach (Behaviour b in Behaviours()) if (b.started && b.isActiveAndEnabled) Send(b, "LateUpdate");
             Input.EndFrame();
             SceneManagement.SceneManager.LoadPending();
+            Time.time += Time.deltaTime;
         }
 
         internal static void Advance(Coroutine c)

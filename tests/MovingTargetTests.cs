@@ -56,7 +56,7 @@ public class MovingTargetTests : SceneTest
 
         player.transform.position = Vector3.zero;
         rope.thisRopeLocked = true;
-        Host.Step(50);
+        Host.Step(55);
         Assert.True(blocker.paneCollider.enabled);
         Assert.Equal(5f + 0.8660254f, blocker.blockerPane.transform.localPosition.z, 3);
         Assert.Equal(1f, target.velocity.y, 3);
@@ -182,7 +182,8 @@ public class MovingTargetTests : SceneTest
         Host.Step(5);
         track.thisRB.isKinematic = true;
         Host.Step();
-        Assert.Equal(Time.time, track.timeOfLastSwitch, 4);
+        Assert.Equal(0.1f, track.timeOfLastSwitch, 4);
+        Assert.Equal(0f, track.timeSinceSwitch);
         Host.Step(10);
         Assert.Equal(0.2f, track.timeSinceSwitch, 3);
     }
