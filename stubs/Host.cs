@@ -93,7 +93,7 @@ namespace UnityEngine
             if (type == typeof(Collider)) type = typeof(BoxCollider);
             if (type == typeof(Renderer)) type = typeof(MeshRenderer);
             if (type == typeof(Texture) || type == typeof(Texture2D)) return new Texture2D(1, 1);
-            if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+            if (type == typeof(Sprite)) return Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0f, 0f));
             if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract) return Holder(name).AddComponent(type);
             if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
                 return Activator.CreateInstance(type);

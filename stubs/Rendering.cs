@@ -64,7 +64,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material = new Material();
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public Bounds bounds
         {
             get
@@ -114,7 +113,7 @@ namespace UnityEngine
         {
             Vector3 local = Quaternion.Inverse(transform.rotation) * (point - transform.position);
             if (local.z < nearClipPlane || local.z > farClipPlane) return false;
-            float tanV = Mathf.Sin(fieldOfView * 0.5f * Mathf.Deg2Rad) / Mathf.Cos(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float tanV = (float)System.Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
             return Mathf.Abs(local.y / local.z) <= tanV && Mathf.Abs(local.x / local.z) <= tanV * aspect;
         }
     }
@@ -136,9 +135,7 @@ namespace UnityEngine
         public void Play() { isPlaying = true; }
         public void PlayDelayed(float delay) { isPlaying = true; }
         public void PlayScheduled(double time) { isPlaying = true; }
-        public void PlayOneShot(AudioClip c) { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 
     public static class AudioSettings
@@ -151,11 +148,5 @@ namespace UnityEngine
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-        public void SetTrigger(string name) { parameters[name] = true; }
-        public void Play(string state) { parameters["state"] = state; }
     }
 }

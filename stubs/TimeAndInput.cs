@@ -53,13 +53,8 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return held.Contains(Name(key)); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(Name(key)); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(Name(key)); }
-        public static bool GetMouseButton(int button) { return held.Contains("mouse" + button); }
         public static bool GetMouseButtonDown(int button) { return down.Contains("mouse" + button); }
-        public static bool GetMouseButtonUp(int button) { return up.Contains("mouse" + button); }
-        public static bool GetButton(string name) { return held.Contains(name); }
         public static bool GetButtonDown(string name) { return down.Contains(name); }
-        public static bool GetButtonUp(string name) { return up.Contains(name); }
-        public static float GetAxis(string name) { return 0f; }
     }
 
     public enum CursorLockMode { None, Locked, Confined }
@@ -84,10 +79,7 @@ namespace UnityEngine
     {
         internal static bool quiet;
         public static void Log(object message) { if (!quiet) Console.WriteLine(message); }
-        public static void LogWarning(object message) { if (!quiet) Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { if (!quiet) Console.WriteLine("Error: " + message); }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
     }
 }

@@ -67,7 +67,7 @@ public class PlayerBodyTests : LevelTest
 
         level.player.transform.position += Vector3.up * 2f;
         Host.Step(2);
-        level.player.transform.position += Vector3.back * 0.2f;
+        level.player.transform.position += -Vector3.forward * 0.2f;
         Host.Step(2);
         Assert.True(NewBehaviourScript.leftIsTight && NewBehaviourScript.rightIsTight);
         Assert.False(NewBehaviourScript.okayToTightenBoth);

@@ -34,7 +34,7 @@ public class RopeTests : LevelTest
 
         // The pane would pull the player in; the stand-in has no collision response, so move the
         // player close to the anchor as the pane would.
-        level.player.transform.position = level.left.transform.position + Vector3.back * 1.2f;
+        level.player.transform.position = level.left.transform.position + -Vector3.forward * 1.2f;
         Hold(200, "q");
         Assert.Equal(1f, LaunchMethodUI.leftCurrentLengthStatic, 3);
     }

@@ -79,16 +79,22 @@ public class SceneLoadingTests : LevelTest
         Assert.NotNull(level.player);
     }
 
-    [Fact]
-    public void SceneAndURLLoader_turns_the_pause_menu_off_loads_the_scene_and_opens_addresses()
+    static SceneAndURLLoader Loader()
     {
-        Register();
         SceneAndURLLoader loader = null;
         Host.Build(() =>
         {
             loader = Make<SceneAndURLLoader>("Scene Loader");
             Make<PauseMenu>("Pause Menu", loader.gameObject);
         });
+        return loader;
+    }
+
+    [Fact]
+    public void SceneAndURLLoader_turns_the_pause_menu_off_loads_the_scene_and_opens_addresses()
+    {
+        Register();
+        SceneAndURLLoader loader = Loader();
         Time.timeScale = 0f;
         loader.SceneLoad("Level 2");
         Assert.Equal(1f, Time.timeScale);
@@ -103,12 +109,7 @@ public class SceneLoadingTests : LevelTest
     public void A_scene_name_not_registered_loads_nothing_and_is_logged()
     {
         Register();
-        SceneAndURLLoader loader = null;
-        Host.Build(() =>
-        {
-            loader = Make<SceneAndURLLoader>("Scene Loader");
-            Make<PauseMenu>("Pause Menu", loader.gameObject);
-        });
+        SceneAndURLLoader loader = Loader();
         loader.SceneLoad("Nowhere");
         Host.Step();
         Assert.Equal("Level 1", Host.LoadedScene);

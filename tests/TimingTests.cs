@@ -21,7 +21,7 @@ public class TimingTests : LevelTest
         level.player.transform.position = new Vector3(0f, 1f, 0f);
         Host.Step();
         Timer.StartTimer();
-        Host.Step(1 + Mathf.RoundToInt(seconds / 0.02f));
+        Host.Step(1 + (int)System.Math.Round(seconds / 0.02f));
         float time = GameTimer.currentTime;
         level.player.transform.position = new Vector3(10f, 1f, 0f);
         Host.Step();

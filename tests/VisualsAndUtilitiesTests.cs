@@ -80,7 +80,7 @@ public class VisualsAndUtilitiesTests : SceneTest
         });
         Host.Step();
         Assert.False(pointer.cylinder.GetComponent<Renderer>().enabled);
-        Assert.True((pointer.transform.forward - Vector3.back).magnitude < 1e-4f);
+        Assert.True((pointer.transform.forward - -Vector3.forward).magnitude < 1e-4f);
 
         NewBehaviourScript.rightIsWaiting = false;
         Host.Step();
