@@ -97,8 +97,9 @@ public class Level
         start.startCube.transform.position = player.transform.position;
         start.levelTimingObject = Add<LevelTimingObject>("Level 1 Timing").gameObject;
 
-        foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>()) Host.Placeholders(script);
-        foreach (LauncherSettings item in Object.FindObjectsOfType<LauncherSettings>()) item.levelTimingObject = null;
+        // Item already gave the launchers and cables theirs, with no level timing object.
+        foreach (MonoBehaviour script in Object.FindObjectsOfType<MonoBehaviour>())
+            if (!(script is LauncherSettings)) Host.Placeholders(script);
     }
 
     StickToSurface MakeHand(string side, bool isLeft, Transform character)

@@ -74,10 +74,6 @@ namespace UnityEngine
             components.Add(transform);
             World.objects.Add(this);
         }
-        public GameObject(string name, params Type[] types) : this(name)
-        {
-            foreach (Type t in types) AddComponent(t);
-        }
 
         public bool activeSelf { get { return active; } }
         public bool activeInHierarchy
@@ -187,7 +183,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         bool enabledField = true;
-        internal bool awoken, started, enabledCalled;
+        internal bool awoken, started;
         public bool enabled
         {
             get { return enabledField; }

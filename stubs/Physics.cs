@@ -200,14 +200,6 @@ namespace UnityEngine
 
         static List<Collider> Colliders() { return World.FindObjects(typeof(Collider)).Cast<Collider>().Where(c => c.Live).ToList(); }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction)
-        {
-            return Raycast(origin, direction, out RaycastHit hit, Mathf.Infinity);
-        }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-        {
-            return Raycast(origin, direction, out RaycastHit hit, maxDistance);
-        }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
         {
             return Raycast(origin, direction, out hitInfo, Mathf.Infinity);

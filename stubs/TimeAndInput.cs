@@ -16,7 +16,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Escape, U, Space, Tab, Return, Backspace, Mouse0, Mouse1, Mouse2
+        None, Escape, U
     }
 
     public static class Input
@@ -31,17 +31,7 @@ namespace UnityEngine
         internal static void Press(string key) { if (held.Add(key)) down.Add(key); }
         internal static void Release(string key) { if (held.Remove(key)) up.Add(key); }
 
-        internal static string Name(KeyCode key)
-        {
-            switch (key)
-            {
-                case KeyCode.Mouse0: return "mouse0";
-                case KeyCode.Mouse1: return "mouse1";
-                case KeyCode.Mouse2: return "mouse2";
-                case KeyCode.Return: return "return";
-                default: return key.ToString().ToLowerInvariant();
-            }
-        }
+        static string Name(KeyCode key) { return key.ToString().ToLowerInvariant(); }
         static string Check(string name)
         {
             if (name == null || name.Length == 0) throw new ArgumentException("Input Key named: " + name + " is unknown");
@@ -50,9 +40,7 @@ namespace UnityEngine
         public static bool GetKey(string name) { return held.Contains(Check(name)); }
         public static bool GetKeyDown(string name) { return down.Contains(Check(name)); }
         public static bool GetKeyUp(string name) { return up.Contains(Check(name)); }
-        public static bool GetKey(KeyCode key) { return held.Contains(Name(key)); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(Name(key)); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(Name(key)); }
         public static bool GetMouseButtonDown(int button) { return down.Contains("mouse" + button); }
         public static bool GetButtonDown(string name) { return down.Contains(name); }
     }

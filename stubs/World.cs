@@ -37,8 +37,7 @@ namespace UnityEngine
 
         internal static void Added(Component c)
         {
-            if (!(c is Behaviour b)) return;
-            if (building) pending.Add(b); else Wake(b);
+            if (c is Behaviour b) Wake(b);
         }
 
         internal static void FinishBuild()
