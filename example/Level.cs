@@ -55,8 +55,7 @@ public class Level
         player = new GameObject("RigidBodyFPSController") { tag = "Player", layer = 9 };
         player.transform.SetParent(character, false);
         player.transform.localPosition = new Vector3(0f, 1f, 0f);
-        player.AddComponent<Rigidbody>().useGravity = false;
-        player.GetComponent<Rigidbody>().freezeRotation = true;
+        player.AddComponent<Rigidbody>().freezeRotation = true;
         player.AddComponent<CapsuleCollider>();
         controller = player.AddComponent<RigidbodyFirstPersonController>();
         SphereCollider playerSphere = Add<SphereCollider>("Player Sphere", player.transform);
@@ -128,6 +127,12 @@ public class Level
         s.characterParent = character.gameObject;
         s.playerCH = player;
         s.playerRB = player.GetComponent<Rigidbody>();
+        // The pane that stops a missed shot at the cable's end, on the layer a bump into it is not heard.
+        s.projectileBlockerObject = new GameObject(side + " Projectile Blocker");
+        BoxCollider pane = Add<BoxCollider>(side + " Projectile Blocker Pane", s.projectileBlockerObject.transform, new Vector3(0f, 0f, 10.2f));
+        pane.size = new Vector3(50f, 50f, 0.1f);
+        pane.gameObject.layer = isLeft ? 11 : 12;
+        s.projectileBlockerPane = pane.gameObject;
         return s;
     }
 
@@ -143,7 +148,7 @@ public class Level
         GameObject materials = new GameObject("Material UI");
         materials.transform.SetParent(ui, false);
         uiData = materials.AddComponent<UIData>();
-        string[] tags = { "Green", "Blue", "Red", "Yellow" };
+        string[] tags = { "Green", "Pink", "Orange", "Turquoise" };
         GameObject[] slots = new GameObject[4];
         for (int i = 0; i < 4; i++)
         {

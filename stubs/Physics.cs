@@ -1,7 +1,11 @@
 // Stand-in for Unity's physics (Physics, Rigidbody, colliders, RaycastHit, Collision): rays and
-// sphere casts against enabled colliders, bodies moved by their velocity each fixed step, and
-// trigger and collision messages when colliders' world bounds start or stop overlapping.
-// No collision response and no layer matrix.
+// sphere casts against enabled colliders; each fixed step moves every non-kinematic body by its
+// velocity and stops it where one of its colliders first meets a non-trigger collider of another
+// object, taking away the part of its velocity that goes into that surface and sliding the rest
+// of the move along it (a collider the body is already inside when the step begins does not stop
+// it). Trigger messages come when the world bounds of two colliders start or stop overlapping and
+// one has a Rigidbody; collision messages likewise, but only where one of the two is a
+// non-kinematic Rigidbody. No bounce, friction, push by moving colliders, joints or layer matrix.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,13 +62,16 @@ namespace UnityEngine
             }
         }
 
+        internal Vector3 velocityBeforeStep;
+
         internal void Step(float dt)
         {
+            velocityBeforeStep = velocity;
             if (useGravity) velocity += Physics.gravity * dt;
             if ((constraints & RigidbodyConstraints.FreezePositionX) != 0) velocity.x = 0f;
             if ((constraints & RigidbodyConstraints.FreezePositionY) != 0) velocity.y = 0f;
             if ((constraints & RigidbodyConstraints.FreezePositionZ) != 0) velocity.z = 0f;
-            transform.position += velocity * dt;
+            Physics.Move(this, velocity * dt);
             if (!freezeRotation && angularVelocity.sqrMagnitude > 1e-12f)
                 transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
         }
@@ -83,6 +90,8 @@ namespace UnityEngine
         public Rigidbody attachedRigidbody { get { return gameObject.GetComponentInParent<Rigidbody>(); } }
         public abstract Bounds bounds { get; }
         internal abstract float Distance(Vector3 p);
+        /// <summary>A sphere or capsule as the segment ab widened by r; false for a box.</summary>
+        internal virtual bool Round(out Vector3 a, out Vector3 b, out float r) { a = b = Vector3.zero; r = 0f; return false; }
         internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
         protected float MaxScale()
         {
@@ -98,6 +107,7 @@ namespace UnityEngine
         Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
         public override Bounds bounds { get { float r = radius * MaxScale(); return new Bounds(WorldCenter, Vector3.one * 2f * r); } }
         internal override float Distance(Vector3 p) { return (p - WorldCenter).magnitude - radius * MaxScale(); }
+        internal override bool Round(out Vector3 a, out Vector3 b, out float r) { a = b = WorldCenter; r = radius * MaxScale(); return true; }
     }
 
     public class BoxCollider : Collider
@@ -129,6 +139,15 @@ namespace UnityEngine
             Vector3 outside = new Vector3(Mathf.Max(q.x, 0f), Mathf.Max(q.y, 0f), Mathf.Max(q.z, 0f));
             return outside.magnitude + Mathf.Min(Mathf.Max(q.x, Mathf.Max(q.y, q.z)), 0f);
         }
+        /// <summary>The box's corners, edge and face middles and centre.</summary>
+        internal IEnumerable<Vector3> Probes()
+        {
+            Vector3 h = Half, c = transform.TransformPoint(center);
+            for (int i = -1; i <= 1; i++)
+                for (int j = -1; j <= 1; j++)
+                    for (int k = -1; k <= 1; k++)
+                        yield return c + transform.rotation * new Vector3(i * h.x, j * h.y, k * h.z);
+        }
     }
 
     public class CapsuleCollider : Collider
@@ -136,6 +155,7 @@ namespace UnityEngine
         public Vector3 center;
         public float radius = 0.5f, height = 2f;
         public int direction = 1;
+        internal override bool Round(out Vector3 a, out Vector3 b, out float r) { Segment(out a, out b, out r); return true; }
         void Segment(out Vector3 a, out Vector3 b, out float r)
         {
             Vector3 axis = direction == 0 ? Vector3.right : direction == 2 ? Vector3.forward : Vector3.up;
@@ -262,7 +282,10 @@ namespace UnityEngine
                     Collider a = colliders[i], b = colliders[j];
                     Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
                     if ((ra == null && rb == null) || ra == rb) continue;
-                    if (a.bounds.Intersects(b.bounds)) now.Add((a, b));
+                    if (!a.isTrigger && !b.isTrigger && !Moving(ra) && !Moving(rb)) continue;
+                    Bounds near = a.bounds;
+                    near.extents += Vector3.one * Touch;
+                    if (near.Intersects(b.bounds)) now.Add((a, b));
                 }
             foreach ((Collider a, Collider b) in now)
                 if (!touching.Contains((a, b))) Contact(a, b, true);
@@ -271,11 +294,102 @@ namespace UnityEngine
             touching = now;
         }
 
+        static bool Moving(Rigidbody body) { return body != null && !body.isKinematic; }
+
+        // Overlap allowed before a collider counts as inside another, and the gap that still counts as touching.
+        const float Skin = 1e-4f, Touch = 1e-3f;
+
+        /// <summary>Moves the body by move, stopping where one of its colliders first meets another
+        /// non-trigger collider, then sliding the rest of the move along that surface.</summary>
+        internal static void Move(Rigidbody body, Vector3 move)
+        {
+            Transform t = body.transform;
+            List<Collider> solid = Colliders().Where(c => !c.isTrigger).ToList();
+            List<Collider> own = solid.Where(c => c.attachedRigidbody == body).ToList();
+            List<(Collider, Collider)> pairs = own.SelectMany(a => solid.Where(b => !Under(b.transform, t)).Select(b => (a, b)))
+                .Where(p => Gap(p.Item1, p.Item2, out _) >= -Skin).ToList();
+            if (pairs.Count == 0) { t.position += move; return; }
+            float step = Mathf.Max(own.Min(c => Mathf.Min(c.bounds.size.x, Mathf.Min(c.bounds.size.y, c.bounds.size.z))) / 2f, 1e-3f);
+            for (int pass = 0; pass < 3 && move.sqrMagnitude > 1e-12f; pass++)
+            {
+                Vector3 start = t.position;
+                int samples = Mathf.Max(1, (int)Math.Ceiling(move.magnitude / step));
+                float free = 0f, hit = -1f;
+                for (int k = 1; k <= samples && hit < 0f; k++)
+                {
+                    float f = (float)k / samples;
+                    t.position = start + move * f;
+                    if (Blocked(pairs)) hit = f; else free = f;
+                }
+                if (hit < 0f) return;
+                for (int i = 0; i < 12; i++)
+                {
+                    float mid = (free + hit) / 2f;
+                    t.position = start + move * mid;
+                    if (Blocked(pairs)) hit = mid; else free = mid;
+                }
+                t.position = start + move * hit;
+                (Collider a, Collider b) = pairs.OrderBy(p => Gap(p.Item1, p.Item2, out _)).First();
+                t.position = start + move * free;
+                float gap = Gap(a, b, out Vector3 n);
+                if (gap < 0f) t.position -= n * gap;
+                body.velocity -= n * Mathf.Min(0f, Vector3.Dot(body.velocity, n));
+                move *= 1f - free;
+                move -= n * Mathf.Min(0f, Vector3.Dot(move, n));
+            }
+        }
+
+        static bool Blocked(List<(Collider, Collider)> pairs) { return pairs.Any(p => Gap(p.Item1, p.Item2, out _) < -Skin); }
+
+        static bool Under(Transform c, Transform root)
+        {
+            for (; c != null; c = c.parent) if (c == root) return true;
+            return false;
+        }
+
+        /// <summary>How far a is from b, below zero when they overlap, and the way a leaves b.</summary>
+        static float Gap(Collider a, Collider b, out Vector3 normal)
+        {
+            if (a.Round(out Vector3 a0, out Vector3 a1, out float r))
+            {
+                Vector3 p = Nearest(b, a0, a1);
+                normal = Normal(b, p);
+                return b.Distance(p) - r;
+            }
+            if (b.Round(out _, out _, out _))
+            {
+                float g = Gap(b, a, out normal);
+                normal = -normal;
+                return g;
+            }
+            float best = float.PositiveInfinity;
+            normal = Vector3.up;
+            foreach (Vector3 p in ((BoxCollider)a).Probes())
+                if (b.Distance(p) < best) { best = b.Distance(p); normal = Normal(b, p); }
+            foreach (Vector3 p in ((BoxCollider)b).Probes())
+                if (a.Distance(p) < best) { best = a.Distance(p); normal = -Normal(a, p); }
+            return best;
+        }
+
+        /// <summary>The point of segment ab nearest to the collider: distance to a convex shape
+        /// is convex along a line, so a ternary search finds it.</summary>
+        static Vector3 Nearest(Collider c, Vector3 a, Vector3 b)
+        {
+            float lo = 0f, hi = 1f;
+            if ((b - a).sqrMagnitude < 1e-12f) return a;
+            for (int i = 0; i < 40; i++)
+            {
+                float m1 = lo + (hi - lo) / 3f, m2 = hi - (hi - lo) / 3f;
+                if (c.Distance(a + (b - a) * m1) <= c.Distance(a + (b - a) * m2)) hi = m2; else lo = m1;
+            }
+            return a + (b - a) * ((lo + hi) / 2f);
+        }
+
         static void Contact(Collider a, Collider b, bool enter)
         {
             bool trigger = a.isTrigger || b.isTrigger;
-            Vector3 va = a.attachedRigidbody ? a.attachedRigidbody.velocity : Vector3.zero;
-            Vector3 vb = b.attachedRigidbody ? b.attachedRigidbody.velocity : Vector3.zero;
+            Vector3 va = Moving(a.attachedRigidbody) ? a.attachedRigidbody.velocityBeforeStep : Vector3.zero;
+            Vector3 vb = Moving(b.attachedRigidbody) ? b.attachedRigidbody.velocityBeforeStep : Vector3.zero;
             string message = (trigger ? "OnTrigger" : "OnCollision") + (enter ? "Enter" : "Exit");
             Deliver(a, message, trigger ? (object)b : new Collision { collider = b, relativeVelocity = vb - va });
             Deliver(b, message, trigger ? (object)a : new Collision { collider = a, relativeVelocity = va - vb });

@@ -39,16 +39,47 @@ public class GrapplingTests : LevelTest
     }
 
     [Fact]
-    public void A_surface_tagged_with_another_material_is_only_bumped()
+    public void A_surface_tagged_with_another_material_is_only_bumped_and_a_click_brings_the_shot_back()
     {
         Play();
-        level.wall.tag = "Blue";
+        level.wall.tag = "Pink";
         Host.Tap("mouse0");
         Host.Step(30);
         Assert.False(NewBehaviourScript.leftIsSticking);
         Assert.True(level.left.bumpSurfaceSFX.isPlaying);
         Assert.False(level.left.rb.isKinematic);
-        Assert.True(level.left.transform.position.z > 7f);
+        Assert.InRange(level.left.transform.position.z, 4.8f, 4.91f);
+
+        Host.Tap("mouse0");
+        StepUntil(() => level.left.isWaiting);
+        Assert.True(NewBehaviourScript.leftIsWaiting);
+    }
+
+    [Fact]
+    public void A_shot_fired_away_from_the_wall_stops_at_the_cable_end_and_a_click_brings_it_back()
+    {
+        Play();
+        level.player.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
+        Host.Tap("mouse0");
+        Host.Step(60);
+        Assert.False(NewBehaviourScript.leftIsSticking);
+        Assert.InRange(Vector3.Distance(level.player.transform.position, level.left.transform.position), 9.8f, 10.1f);
+
+        Host.Tap("mouse0");
+        StepUntil(() => level.left.isWaiting);
+        Assert.True(NewBehaviourScript.leftIsWaiting);
+    }
+
+    [Fact]
+    public void The_player_walked_up_to_the_wall_with_both_hands_waiting_sticks_neither()
+    {
+        Play();
+        level.player.GetComponent<Rigidbody>().velocity = new Vector3(0f, 0f, 5f);
+        Host.Step(60);
+        Assert.Equal(4.5f, level.player.transform.position.z, 2);
+        Assert.False(NewBehaviourScript.leftIsSticking || NewBehaviourScript.rightIsSticking);
+        Assert.Equal("-", level.launchMethodUI.leftCableStuckText.text);
+        Assert.Equal("-", level.launchMethodUI.rightCableStuckText.text);
     }
 
     [Fact]

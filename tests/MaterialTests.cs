@@ -21,7 +21,7 @@ public class MaterialTests : LevelTest
 
         Host.Tap("up");
         Assert.Equal(2, level.uiData.leftMaterialNumber);
-        Assert.Equal("Blue", UIData.currentLeftMaterial);
+        Assert.Equal("Pink", UIData.currentLeftMaterial);
         Assert.Equal(2, UIData.leftMatNumber);
         Assert.Equal(20, level.uiData.materialTextLeft2.fontSize);
         Assert.Equal(14, level.uiData.materialTextLeft1.fontSize);
@@ -50,7 +50,7 @@ public class MaterialTests : LevelTest
         Assert.Equal(3, level.uiData.leftMaterialNumber);
         Host.Tap("left");
         Assert.Equal(2, level.uiData.rightMaterialNumber);
-        Assert.Equal("Blue", UIData.currentRightMaterial);
+        Assert.Equal("Pink", UIData.currentRightMaterial);
     }
 
     [Fact]

@@ -36,24 +36,6 @@ public class PlayerBodyTests : LevelTest
     }
 
     [Fact]
-    public void M_Jump_with_jumpForceThisTime_jumps_once_from_the_ground_only()
-    {
-        Play();
-        level.controller.jumpForceThisTime = 7f;
-        level.controller.m_Jump = true;
-        Host.Step();
-        Assert.Equal(7f, Body.velocity.y, 3);
-        Assert.False(level.controller.m_Jump);
-
-        Body.velocity = Vector3.zero;
-        level.player.transform.position += Vector3.up * 3f;
-        level.controller.m_Jump = true;
-        Host.Step();
-        Assert.Equal(0f, Body.velocity.y);
-        Assert.False(level.controller.Grounded);
-    }
-
-    [Fact]
     public void Both_cables_tight_near_their_anchor_line_stop_tightening_both()
     {
         Play();

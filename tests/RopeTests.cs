@@ -7,8 +7,11 @@ public class RopeTests : LevelTest
 
     float LeftDistance() { return Vector3.Distance(level.player.transform.position, level.left.transform.position); }
 
+    /// <summary>Hangs the player on the cable: the stand-in has no collision response to the
+    /// RopeWork panes that would hold the player, so gravity is turned off instead.</summary>
     void Lift()
     {
+        level.player.GetComponent<Rigidbody>().useGravity = false;
         level.player.transform.position += Vector3.up * 2f;
         Host.Step(2);
     }
@@ -75,13 +78,18 @@ public class RopeTests : LevelTest
     }
 
     [Fact]
-    public void A_reel_key_on_the_ground_locks_the_cable_and_makes_the_player_jump()
+    public void A_reel_key_on_the_ground_locks_the_cable_and_makes_the_player_jump_back_down_to_the_floor()
     {
         Play();
         Stick(true);
         Hold(2, "q");
         Assert.True(LaunchMethodUI.leftCableLockedStatic);
         Assert.True(level.player.GetComponent<Rigidbody>().velocity.y > 5f);
+        Host.Step(10);
+        Assert.False(level.controller.Grounded);
+        StepUntil(() => level.controller.Grounded);
+        Host.Step(5);
+        Assert.Equal(1f, level.player.transform.position.y, 3);
     }
 
     [Fact]
