@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Shows the cancel key on the button and highlights it when cancelOrConfirmHighlighted is true.
-/// The confirm button uses the opposite state, so only one looks active.
+/// The confirm button uses the same state, so both light together while a selection is pending.
 /// </summary>
 public class ButtonCancelSelection : MonoBehaviour
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Mirror of the cancel button: it looks active when cancelOrConfirmHighlighted is false.
+/// Like the cancel button: it looks active when cancelOrConfirmHighlighted is true.
 /// </summary>
 public class ButtonConfirmSelection : MonoBehaviour
 {

@@ -18,6 +18,7 @@ public class DestroySkyBoxWhenNewEnters : MonoBehaviour
         else  //earlier time since updated part
         {
             earliestSkyboxTime = thisSkyboxStartTime;
+            DontDestroyOnLoad(gameObject);
         }
     }
 

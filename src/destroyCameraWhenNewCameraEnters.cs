@@ -18,6 +18,7 @@ public class destroyCameraWhenNewCameraEnters : MonoBehaviour
         else  //earlier time since updated part
         {
             earliestCameraTime = thisCameraStartTime;
+            DontDestroyOnLoad(gameObject);
         }
     }
 

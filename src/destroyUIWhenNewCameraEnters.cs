@@ -18,6 +18,7 @@ public class destroyUIWhenNewCameraEnters : MonoBehaviour
         else  //earlier time since updated part
         {
             earliestUITime = thisUIStartTime;
+            DontDestroyOnLoad(gameObject);
         }
     }
 }

@@ -42,6 +42,7 @@ namespace UnityEngine
             return copy;
         }
         public static void Destroy(Object o) { World.Destroy(o); }
+        public static void DontDestroyOnLoad(Object target) { World.GameObjectOf(target).kept = true; }
         public static void Destroy(Object o, float delay) { World.Destroy(o); }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
@@ -61,6 +62,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
         internal bool active = true;
+        internal bool kept;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }

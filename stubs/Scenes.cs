@@ -1,6 +1,6 @@
 // Stand-in for Unity's SceneManager, Scene, AsyncOperation and Resources: scenes are build
-// functions registered by the host; Resources.Load gives a blank object for a placeholder
-// shipped in src/Resources.
+// functions registered by the host, and a load keeps the roots given to DontDestroyOnLoad;
+// Resources.Load gives a blank object for a placeholder shipped in src/Resources.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -95,7 +95,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void LoadNow(string name)
         {
-            foreach (GameObject g in World.objects.Where(g => g.transform.parent == null).ToList()) World.Destroy(g);
+            foreach (GameObject g in World.objects.Where(g => g.transform.parent == null && !g.kept).ToList()) World.Destroy(g);
             loaded = name;
             World.building = true;
             registered.First(s => s.name == name).build();

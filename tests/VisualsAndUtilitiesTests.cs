@@ -197,29 +197,27 @@ public class VisualsAndUtilitiesTests : SceneTest
     }
 
     [Fact]
-    public void Of_each_kind_the_copy_that_starts_first_stays_and_a_later_one_is_destroyed()
+    public void The_first_camera_UI_and_sky_outlive_a_scene_reload_whose_new_copies_destroy_themselves()
     {
-        GameObject[] first = new GameObject[3];
-        Host.Build(() =>
+        Host.RegisterScene("Level", () =>
         {
-            first[0] = Make<destroyCameraWhenNewCameraEnters>("Camera").gameObject;
-            first[1] = Make<destroyUIWhenNewCameraEnters>("UI").gameObject;
-            first[2] = Make<DestroySkyBoxWhenNewEnters>("Sky").gameObject;
+            Make<destroyCameraWhenNewCameraEnters>("Camera");
+            Make<destroyUIWhenNewCameraEnters>("UI");
+            Make<DestroySkyBoxWhenNewEnters>("Sky");
+            GameObject forced = new GameObject("Forced Reset");
+            forced.AddComponent<GUITexture>();
+            forced.AddComponent<ForcedReset>();
         });
+        Host.LoadScene("Level");
         Host.Step(5);
-        GameObject[] later = new GameObject[3];
-        Host.Build(() =>
-        {
-            later[0] = Make<destroyCameraWhenNewCameraEnters>("Camera 2").gameObject;
-            later[1] = Make<destroyUIWhenNewCameraEnters>("UI 2").gameObject;
-            later[2] = Make<DestroySkyBoxWhenNewEnters>("Sky 2").gameObject;
-        });
+        GameObject[] first = { GameObject.Find("Camera"), GameObject.Find("UI"), GameObject.Find("Sky") };
+        GameObject reset = GameObject.Find("Forced Reset");
+        Host.Tap("ResetObject");
         Host.Step();
-        for (int i = 0; i < 3; i++)
-        {
-            Assert.True(first[i] != null);
-            Assert.True(later[i] == null);
-        }
+        Assert.True(reset == null);
+        Assert.Same(first[0], Assert.Single(Object.FindObjectsOfType<destroyCameraWhenNewCameraEnters>()).gameObject);
+        Assert.Same(first[1], Assert.Single(Object.FindObjectsOfType<destroyUIWhenNewCameraEnters>()).gameObject);
+        Assert.Same(first[2], Assert.Single(Object.FindObjectsOfType<DestroySkyBoxWhenNewEnters>()).gameObject);
     }
 
     [Fact]
