@@ -20,7 +20,6 @@ namespace UnityEngine
             Application.Reset();
             RenderSettings.Reset();
             SceneManager.Reset();
-            Random.Reset();
         }
 
         /// <summary>Builds objects as a loaded scene: scripts wake after build returns.</summary>
@@ -43,8 +42,9 @@ namespace UnityEngine
         public static void LoadScene(string name) { if (SceneManager.Known(name)) SceneManager.LoadNow(name); }
         public static string LoadedScene { get { return SceneManager.loaded; } }
 
-        /// <summary>The keys held in the next frame by their Unity names ("mouse0" for a mouse
-        /// button, or a named button): new ones go down, missing ones go up.</summary>
+        /// <summary>The keys held in the next frame, by their Unity names or a named button;
+        /// "mouse0", "mouse1" are the host's own names for the mouse buttons. New ones go down,
+        /// missing ones go up.</summary>
         public static void SetInput(params string[] keys)
         {
             foreach (string held in Input.held.ToList()) if (!keys.Contains(held)) Input.Release(held);
@@ -67,7 +67,7 @@ namespace UnityEngine
         public static string OpenedURL { get { return Application.lastOpenedURL; } }
         public static bool QuitRequested { get { return Application.quitRequested; } }
         public static IReadOnlyList<string> Errors { get { return World.errors; } }
-        public static bool Quiet { get { return Debug.quiet; } set { Debug.quiet = value; } }
+        public static bool Quiet { set { Debug.quiet = value; } }
     }
 
     internal static class Placeholders

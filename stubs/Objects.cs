@@ -25,14 +25,8 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object o) { return o is Object other ? this == other : (o == null && IsNull(this)); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static T Instantiate<T>(T original) where T : Object { return (T)World.Copy(original, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)World.Copy(original, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return Instantiate(original, position, rotation, null);
-        }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
             T copy = (T)World.Copy(original, parent);
@@ -43,10 +37,8 @@ namespace UnityEngine
         }
         public static void Destroy(Object o) { World.Destroy(o); }
         public static void DontDestroyOnLoad(Object target) { World.GameObjectOf(target).kept = true; }
-        public static void Destroy(Object o, float delay) { World.Destroy(o); }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return World.FindObjects(typeof(T)).Cast<T>().ToArray(); }
         public static Object[] FindObjectsOfType(Type type)
         {
@@ -67,7 +59,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -91,7 +82,6 @@ namespace UnityEngine
             foreach (Behaviour b in before.Except(after)) World.Send(b, "OnDisable");
             foreach (Behaviour b in after.Except(before)) World.Wake(b);
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -105,19 +95,13 @@ namespace UnityEngine
         public T GetComponent<T>() { return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault(); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
         public T[] GetComponents<T>() { return components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+            return World.Tree(this, false).SelectMany(g => g.GetComponents<T>()).FirstOrDefault();
         }
         public Component GetComponentInChildren(Type type)
         {
             return World.Tree(this, false).Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return World.Tree(this, includeInactive).SelectMany(g => g.GetComponents<T>()).ToArray();
         }
         public T GetComponentInParent<T>()
         {
@@ -129,10 +113,9 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string method) { SendMessage(method, null); }
-        public void SendMessage(string method, object value)
+        public void SendMessage(string method)
         {
-            foreach (MonoBehaviour b in GetComponents<MonoBehaviour>()) World.Send(b, method, value);
+            foreach (MonoBehaviour b in GetComponents<MonoBehaviour>()) World.Send(b, method);
         }
 
         public static GameObject Find(string path)
@@ -171,15 +154,7 @@ namespace UnityEngine
         public string tag { get { return gameObjectField.tag; } set { gameObjectField.tag = value; } }
         public bool CompareTag(string t) { return gameObjectField.tag == t; }
         public T GetComponent<T>() { return gameObjectField.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObjectField.GetComponent(type); }
-        public T[] GetComponents<T>() { return gameObjectField.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return gameObjectField.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return gameObjectField.GetComponentInChildren<T>(includeInactive); }
-        public Component GetComponentInChildren(Type type) { return gameObjectField.GetComponentInChildren(type); }
-        public T[] GetComponentsInChildren<T>() { return gameObjectField.GetComponentsInChildren<T>(); }
-        public T GetComponentInParent<T>() { return gameObjectField.GetComponentInParent<T>(); }
-        public void SendMessage(string method) { gameObjectField.SendMessage(method); }
-        public void SendMessage(string method, object value) { gameObjectField.SendMessage(method, value); }
     }
 
     public class Behaviour : Component
@@ -205,15 +180,7 @@ namespace UnityEngine
     {
         internal IEnumerator routine;
         internal MonoBehaviour owner;
-        internal float waitUntil = -1f;
         internal bool done;
-    }
-
-    public class YieldInstruction { }
-    public class WaitForSeconds : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
     public class MonoBehaviour : Behaviour
@@ -242,11 +209,7 @@ namespace UnityEngine
     public class UnityException : Exception { public UnityException(string message) : base(message) { } }
 }
 
-namespace UnityEngine.Serialization
-{
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
-}
+namespace UnityEngine.Serialization { }
 namespace UnityEngine.AI { }
 namespace UnityEngine.Audio { }
 namespace UnityEngine.Animations { }

@@ -12,18 +12,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+    public enum ForceMode { Force, Impulse, VelocityChange }
+    public enum QueryTriggerInteraction { UseGlobal, Ignore }
     [Flags]
     public enum RigidbodyConstraints
     {
         None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16,
-        FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+        FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112
     }
 
     public class PhysicMaterial : Object
     {
-        public float dynamicFriction = 0.6f, staticFriction = 0.6f, bounciness;
+        public float dynamicFriction = 0.6f, staticFriction = 0.6f;
     }
 
     public class Rigidbody : Component
@@ -36,7 +36,7 @@ namespace UnityEngine
             get { return kinematic; }
             set { if (value) velocity = angularVelocity = Vector3.zero; kinematic = value; }
         }
-        public float mass = 1f, drag, angularDrag = 0.05f;
+        public float mass = 1f;
         public Vector3 inertiaTensor = Vector3.one;
         public Quaternion inertiaTensorRotation = Quaternion.identity;
         public RigidbodyConstraints constraints;
@@ -45,18 +45,16 @@ namespace UnityEngine
             get { return (constraints & RigidbodyConstraints.FreezeRotation) == RigidbodyConstraints.FreezeRotation; }
             set { constraints = value ? constraints | RigidbodyConstraints.FreezeRotation : constraints & ~RigidbodyConstraints.FreezeRotation; }
         }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+        public Vector3 position { get { return transform.position; } }
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode) { if (!isKinematic) velocity += Change(force, mode); }
-        public void AddTorque(Vector3 torque) { AddTorque(torque, ForceMode.Force); }
         public void AddTorque(Vector3 torque, ForceMode mode) { if (!isKinematic) angularVelocity += Change(torque, mode); }
         Vector3 Change(Vector3 f, ForceMode mode)
         {
             switch (mode)
             {
                 case ForceMode.Force: return f / mass * Time.fixedDeltaTime;
-                case ForceMode.Acceleration: return f * Time.fixedDeltaTime;
                 case ForceMode.Impulse: return f / mass;
                 default: return f;
             }
@@ -77,10 +75,7 @@ namespace UnityEngine
         }
     }
 
-    public class ConstantForce : Component
-    {
-        public Vector3 force, relativeForce, torque;
-    }
+    public class ConstantForce : Component { }
 
     public abstract class Collider : Component
     {
@@ -102,9 +97,8 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f;
-        Vector3 WorldCenter { get { return transform.TransformPoint(center); } }
+        Vector3 WorldCenter { get { return transform.position; } }
         public override Bounds bounds { get { float r = radius * MaxScale(); return new Bounds(WorldCenter, Vector3.one * 2f * r); } }
         internal override float Distance(Vector3 p) { return (p - WorldCenter).magnitude - radius * MaxScale(); }
         internal override bool Round(out Vector3 a, out Vector3 b, out float r) { a = b = WorldCenter; r = radius * MaxScale(); return true; }
@@ -152,18 +146,13 @@ namespace UnityEngine
 
     public class CapsuleCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f, height = 2f;
-        public int direction = 1;
         internal override bool Round(out Vector3 a, out Vector3 b, out float r) { Segment(out a, out b, out r); return true; }
         void Segment(out Vector3 a, out Vector3 b, out float r)
         {
-            Vector3 axis = direction == 0 ? Vector3.right : direction == 2 ? Vector3.forward : Vector3.up;
-            Vector3 s = transform.lossyScale;
-            float along = Mathf.Abs(direction == 0 ? s.x : direction == 2 ? s.z : s.y);
             r = radius * MaxScale();
-            float half = Mathf.Max(height * along * 0.5f - r, 0f);
-            Vector3 c = transform.TransformPoint(center), d = transform.rotation * axis;
+            float half = Mathf.Max(height * Mathf.Abs(transform.lossyScale.y) * 0.5f - r, 0f);
+            Vector3 c = transform.position, d = transform.up;
             a = c - d * half;
             b = c + d * half;
         }
@@ -188,11 +177,10 @@ namespace UnityEngine
 
     public struct RaycastHit
     {
-        public Vector3 point, normal;
+        public Vector3 point;
         public float distance;
         public Collider collider;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public class Collision
@@ -208,13 +196,11 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = ~(1 << 2);
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
-        public static bool queriesHitTriggers = true;
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
         internal static void Reset()
         {
             gravity = new Vector3(0f, -9.81f, 0f);
-            queriesHitTriggers = true;
             touching = new HashSet<(Collider, Collider)>();
         }
 
@@ -236,7 +222,7 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             Vector3 dir = direction.normalized;
             if (dir == Vector3.zero) return false;
-            bool triggers = query == QueryTriggerInteraction.Collide || (query == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
+            bool triggers = query != QueryTriggerInteraction.Ignore;
             float best = float.PositiveInfinity;
             foreach (Collider c in Colliders())
             {
@@ -251,7 +237,7 @@ namespace UnityEngine
                     {
                         best = t;
                         Vector3 n = Normal(c, p);
-                        hitInfo = new RaycastHit { point = p - n * radius, normal = n, distance = t, collider = c };
+                        hitInfo = new RaycastHit { point = p - n * radius, distance = t, collider = c };
                         break;
                     }
                     t += Mathf.Max(d, 1e-4f);

@@ -7,12 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class Material : Object
-    {
-        public Color color = Color.white;
-        public Material() { }
-        public Material(Material source) { name = source.name; color = source.color; }
-    }
+    public class Material : Object { }
 
     public class Texture : Object
     {
@@ -31,7 +26,6 @@ namespace UnityEngine
             pixels = new Color32[width * height];
         }
         public void SetPixels32(Color32[] colors) { pixels = (Color32[])colors.Clone(); }
-        public void Apply() { }
         public Color32[] GetPixels32()
         {
             if (!isReadable) throw new UnityException("Texture '" + name + "' is not readable, the texture memory can not be accessed from scripts.");
@@ -88,7 +82,6 @@ namespace UnityEngine
     {
         Vector3[] positions = new Vector3[2];
         public float startWidth = 1f, endWidth = 1f;
-        public bool useWorldSpace = true;
         public int positionCount
         {
             get { return positions.Length; }
@@ -124,13 +117,9 @@ namespace UnityEngine
         internal static void Reset() { skybox = null; }
     }
 
-    public class AudioClip : Object { }
-
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public float volume = 1f, pitch = 1f;
-        public bool loop, playOnAwake = true;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void PlayDelayed(float delay) { isPlaying = true; }

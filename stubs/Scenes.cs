@@ -23,7 +23,6 @@ namespace UnityEngine
             World.objects.Remove(asset);
             return asset;
         }
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 }
 
@@ -32,8 +31,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-        public bool IsValid() { return name != null; }
     }
 
     public static class SceneManager
@@ -63,11 +60,6 @@ namespace UnityEngine.SceneManagement
         {
             if (Known(sceneName)) pending = sceneName;
         }
-        public static void LoadScene(int index)
-        {
-            if (index >= 0 && index < registered.Count) pending = registered[index].name;
-            else Debug.LogError("Scene with build index: " + index + " couldn't be loaded because it has not been added to the build settings.");
-        }
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             if (!Known(sceneName)) return null;
@@ -78,9 +70,8 @@ namespace UnityEngine.SceneManagement
         public static Scene GetSceneAt(int index) { return GetActiveScene(); }
         public static Scene GetActiveScene()
         {
-            return new Scene { name = loaded, buildIndex = registered.FindIndex(s => s.name == loaded) };
+            return new Scene { name = loaded };
         }
-        public static int sceneCount { get { return loaded == null ? 0 : 1; } }
 
         internal static void LoadPending()
         {

@@ -23,43 +23,29 @@ namespace UnityStandardAssets.Characters.FirstPerson
 {
     public class FirstPersonController : MonoBehaviour { }
 
-    [RequireComponent(typeof(Rigidbody))]
-    [RequireComponent(typeof(CapsuleCollider))]
+    /// <summary>The player's body as the game's scripts see it: each fixed step it is grounded when
+    /// a ray down from its centre finds something solid within a tenth of a metre below its
+    /// capsule, and a jump asked for with m_Jump is made only then. m_Jump is cleared either way.</summary>
     public class RigidbodyFirstPersonController : MonoBehaviour
     {
-        public float groundCheckDistance = 0.1f;
         public float jumpForceThisTime = 10f;
         public bool m_Jump;
         public bool m_IsGrounded;
         public bool tightRopeJump;
-        Rigidbody m_RigidBody;
-        CapsuleCollider m_Capsule;
 
         public bool Grounded { get { return m_IsGrounded; } }
 
-        void Start()
-        {
-            m_RigidBody = GetComponent<Rigidbody>();
-            m_Capsule = GetComponent<CapsuleCollider>();
-        }
-
         void FixedUpdate()
         {
-            GroundCheck();
+            float reach = GetComponent<CapsuleCollider>().height / 2f + 0.1f;
+            RaycastHit below;
+            m_IsGrounded = Physics.Raycast(transform.position, Vector3.down, out below, reach, Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore);
             if (m_IsGrounded && m_Jump)
             {
-                m_RigidBody.velocity = new Vector3(m_RigidBody.velocity.x, 0f, m_RigidBody.velocity.z);
-                m_RigidBody.AddForce(Vector3.up * jumpForceThisTime, ForceMode.VelocityChange);
+                GetComponent<Rigidbody>().AddForce(Vector3.up * jumpForceThisTime, ForceMode.VelocityChange);
                 m_IsGrounded = false;
             }
             m_Jump = false;
-        }
-
-        void GroundCheck()
-        {
-            RaycastHit hit;
-            m_IsGrounded = Physics.SphereCast(transform.position, m_Capsule.radius, Vector3.down, out hit,
-                m_Capsule.height / 2f - m_Capsule.radius + groundCheckDistance, ~0, QueryTriggerInteraction.Ignore);
         }
     }
 }

@@ -7,16 +7,16 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time, deltaTime, unscaledDeltaTime;
+        public static float time, deltaTime;
         public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1f;
         public static int frameCount;
-        internal static void Reset() { time = deltaTime = unscaledDeltaTime = 0f; fixedDeltaTime = 0.02f; timeScale = 1f; frameCount = 0; }
+        internal static void Reset() { time = deltaTime = 0f; fixedDeltaTime = 0.02f; timeScale = 1f; frameCount = 0; }
     }
 
     public enum KeyCode
     {
-        None, Escape, U
+        Escape, U
     }
 
     public static class Input
@@ -24,9 +24,8 @@ namespace UnityEngine
         internal static HashSet<string> held = new HashSet<string>();
         internal static HashSet<string> down = new HashSet<string>();
         internal static HashSet<string> up = new HashSet<string>();
-        public static Vector3 mousePosition;
 
-        internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); mousePosition = Vector3.zero; }
+        internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); }
         internal static void EndFrame() { down.Clear(); up.Clear(); }
         internal static void Press(string key) { if (held.Add(key)) down.Add(key); }
         internal static void Release(string key) { if (held.Remove(key)) up.Add(key); }

@@ -33,9 +33,8 @@ namespace UnityEngine
             rotation = r;
             position = p;
             Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
-            localScale = new Vector3(Div(s.x, ps.x), Div(s.y, ps.y), Div(s.z, ps.z));
+            localScale = new Vector3(s.x / ps.x, s.y / ps.y, s.z / ps.z);
         }
-        static float Div(float a, float b) { return b == 0f ? a : a / b; }
 
         internal void SetParentLocal(Transform newParent)
         {
@@ -64,16 +63,15 @@ namespace UnityEngine
             set { localRotation = parentField == null ? value : Quaternion.Inverse(parentField.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 local = Quaternion.Inverse(rotation) * (p - position);
             Vector3 s = lossyScale;
-            return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
+            return new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
         }
 
         public Transform Find(string path)
@@ -93,13 +91,6 @@ namespace UnityEngine
             Vector3 d = point - position;
             if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d, Vector3.up);
         }
-        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            rotation = relativeTo == Space.Self ? rotation * q : q * rotation;
-        }
+        public void Rotate(Vector3 axis, float angle) { rotation = rotation * Quaternion.AngleAxis(angle, axis); }
     }
-
-    public enum Space { World, Self }
 }

@@ -5,7 +5,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
+    public enum FontStyle { Normal, Bold }
 
     public class RectTransform : Component
     {
@@ -32,7 +32,6 @@ namespace UnityEngine
     public class CanvasGroup : Component
     {
         public float alpha = 1f;
-        public bool interactable = true, blocksRaycasts = true;
     }
 }
 
@@ -58,8 +57,7 @@ namespace UnityEngine.UI
 
     public struct ColorBlock
     {
-        public Color normalColor, highlightedColor, pressedColor, selectedColor, disabledColor;
-        public float colorMultiplier, fadeDuration;
+        public Color normalColor, highlightedColor, pressedColor;
         public static ColorBlock defaultColorBlock
         {
             get
@@ -67,8 +65,7 @@ namespace UnityEngine.UI
                 return new ColorBlock
                 {
                     normalColor = Color.white, highlightedColor = new Color(0.96f, 0.96f, 0.96f, 1f),
-                    pressedColor = new Color(0.78f, 0.78f, 0.78f, 1f), selectedColor = new Color(0.96f, 0.96f, 0.96f, 1f),
-                    disabledColor = new Color(0.78f, 0.78f, 0.78f, 0.5f), colorMultiplier = 1f, fadeDuration = 0.1f
+                    pressedColor = new Color(0.78f, 0.78f, 0.78f, 1f)
                 };
             }
         }
@@ -78,7 +75,7 @@ namespace UnityEngine.UI
     {
         public bool interactable = true;
         public ColorBlock colors = ColorBlock.defaultColorBlock;
-        public Image image { get { return GetComponent<Image>(); } set { } }
+        public Image image { get { return GetComponent<Image>(); } }
     }
 
     public class Button : Selectable { }
@@ -107,7 +104,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position;
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 

@@ -98,7 +98,6 @@ namespace UnityEngine
 
         internal static void Frame(float unscaledDelta)
         {
-            Time.unscaledDeltaTime = unscaledDelta;
             Time.deltaTime = unscaledDelta * Time.timeScale;
             Time.frameCount++;
             foreach (Behaviour b in Behaviours())
@@ -111,7 +110,7 @@ namespace UnityEngine
                 Physics.Step(Time.fixedDeltaTime);
             }
             foreach (Behaviour b in Behaviours()) if (b.started && b.isActiveAndEnabled) Send(b, "Update");
-            foreach (Coroutine c in coroutines.ToList()) if (c.waitUntil <= Time.time) Advance(c);
+            foreach (Coroutine c in coroutines.ToList()) Advance(c);
             coroutines.RemoveAll(c => c.done);
             foreach (Behaviour b in Behaviours()) if (b.started && b.isActiveAndEnabled) Send(b, "LateUpdate");
             Input.EndFrame();
@@ -122,8 +121,7 @@ namespace UnityEngine
         internal static void Advance(Coroutine c)
         {
             if (c.done || c.owner.destroyed) { c.done = true; return; }
-            if (!c.routine.MoveNext()) { c.done = true; return; }
-            c.waitUntil = c.routine.Current is WaitForSeconds w ? Time.time + w.seconds : -1f;
+            if (!c.routine.MoveNext()) c.done = true;
         }
 
         internal static List<Object> FindObjects(Type type)

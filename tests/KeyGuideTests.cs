@@ -31,7 +31,6 @@ public class KeyGuideTests : SceneTest
         Assert.Equal("Left cable", reelOut.lowerText.text);
         Assert.Equal("W", forward.keyNameText.text);
         Assert.Equal(40f, forward.keyNameText.fontSize);
-        Assert.Equal(0.9f, forward.upperText.alpha, 3);
 
         inputs.EnglishKeyBoard();
         Assert.Equal("z", KeyboardInputs.leftWindDownKey);

@@ -98,6 +98,12 @@ public class TutorialTests : LevelTest
         Host.Step();
         Assert.True(tutorial.step1Complete);
         Assert.Equal("Jump = space", tutorial.onScreenTextStep1.text);
+
+        level.camera.transform.localRotation = Quaternion.Euler(-89f, 0f, 0f);
+        Host.Step();
+        Assert.True(WhatIsVisibleUpDownLeftRight.upIsVisible);
+        level.camera.transform.localRotation = Quaternion.identity;
+        Host.Step();
         Assert.False(WhatIsVisibleUpDownLeftRight.upIsVisible);
     }
 }

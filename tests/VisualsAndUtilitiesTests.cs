@@ -1,3 +1,4 @@
+using System.IO;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -289,9 +290,14 @@ public class VisualsAndUtilitiesTests : SceneTest
     }
 
     [Fact]
-    public void An_unreadable_texture_is_reported_without_breaking_the_button()
+    public void An_unreadable_texture_is_reported_at_start()
     {
-        Mask(false);
-        Assert.Empty(Host.Errors);
+        TextWriter stdout = System.Console.Out;
+        StringWriter log = new StringWriter();
+        System.Console.SetOut(log);
+        Host.Quiet = false;
+        try { Mask(false); }
+        finally { System.Console.SetOut(stdout); }
+        Assert.Contains("Error: This script need an Image with a readbale Texture2D to work.", log.ToString());
     }
 }

@@ -32,11 +32,12 @@ public class WorldEffectsTests : SceneTest
     [Fact]
     public void A_mine_cart_trigger_starts_its_cart_but_something_off_the_player_layer_does_not()
     {
-        GameObject crate = null;
+        GameObject crate = null, player = null;
         TurnOnElevator trigger = null;
         StartMineCart cart = null;
         Host.Build(() =>
         {
+            player = Player(Vector3.zero);
             crate = new GameObject("Crate");
             crate.AddComponent<Rigidbody>().useGravity = false;
             crate.AddComponent<BoxCollider>();
@@ -49,10 +50,7 @@ public class WorldEffectsTests : SceneTest
         crate.transform.position = new Vector3(10f, 1f, 0f);
         Host.Step(2);
         Assert.False(cart.activated);
-        crate.layer = 9;
-        crate.transform.position = Vector3.zero;
-        Host.Step();
-        crate.transform.position = new Vector3(10f, 1f, 0f);
+        player.transform.position = new Vector3(10f, 1f, 0f);
         Host.Step(2);
         Assert.True(cart.GetComponent<Animator>().GetBool("activated"));
     }
