@@ -351,9 +351,15 @@ namespace UnityEngine
             float best = float.PositiveInfinity;
             normal = Vector3.up;
             foreach (Vector3 p in ((BoxCollider)a).Probes())
-                if (b.Distance(p) < best) { best = b.Distance(p); normal = Normal(b, p); }
+            {
+                float d = b.Distance(p);
+                if (d < best) { best = d; normal = Normal(b, p); }
+            }
             foreach (Vector3 p in ((BoxCollider)b).Probes())
-                if (a.Distance(p) < best) { best = a.Distance(p); normal = -Normal(a, p); }
+            {
+                float d = a.Distance(p);
+                if (d < best) { best = d; normal = -Normal(a, p); }
+            }
             return best;
         }
 
