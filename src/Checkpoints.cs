@@ -23,7 +23,7 @@ public class Checkpoints : MonoBehaviour
         displayMeshText = "start";
         lastCheckpointPos = playerRB.transform.position;  //resetting 
         lastPlayerRotation = Vector3.zero;
-        rigidBodyYRotationValue = playerRB.transform.rotation.y;  //use this if rigid body is free to spin which is not valid now
+        rigidBodyYRotationValue = playerRB.transform.eulerAngles.y;  //use this if rigid body is free to spin which is not valid now
 
         lookThisWayOnReload = playerRB.transform.rotation;
     }

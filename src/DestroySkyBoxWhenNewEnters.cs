@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class DestroySkyBoxWhenNewEnters : MonoBehaviour
 {
-    static float earliestSkyboxTime;  //this static var will only persist for this session
+    static float earliestSkyboxTime = float.MaxValue;  //this static var will only persist for this session
     float thisSkyboxStartTime;
     // Start is called before the first frame update
     void Start()

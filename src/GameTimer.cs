@@ -68,6 +68,7 @@ public class GameTimer : MonoBehaviour
     {
         if (timeFloat > 0)
         {
+            timeFloat = Mathf.Round(timeFloat * 100f) / 100f;
             string min = ((int)timeFloat / 60).ToString("00");
             string sec = ((int)timeFloat % 60).ToString("00");
             string fraction = ".000";

@@ -13,10 +13,10 @@ public class InstantiateCircle : MonoBehaviour
     {
         i = 0;
 
-        while (i <= numberOfSections)
+        while (i < numberOfSections)
         {
-            Instantiate(platformSector, centerOfShip.transform.position, centerOfShip.transform.rotation, centerOfPlatformRing.transform);
             centerOfShip.transform.eulerAngles = new Vector3(centerOfShip.transform.eulerAngles.x, centerOfShip.transform.eulerAngles.y, degreesPerTurn * i);
+            Instantiate(platformSector, centerOfShip.transform.position, centerOfShip.transform.rotation, centerOfPlatformRing.transform);
             i++;
         }
 

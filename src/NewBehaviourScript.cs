@@ -490,7 +490,7 @@ public class NewBehaviourScript : MonoBehaviour
             UnityEngine.Vector3.down, out hitInfo,
             ((m_Capsule.height/2f) - m_Capsule.radius) + 
             groundCheckDistance, 
-            ~14, UnityEngine.QueryTriggerInteraction.Ignore))
+            ~(1 << 14), UnityEngine.QueryTriggerInteraction.Ignore))
             {
                 
                 m_IsGrounded = true;

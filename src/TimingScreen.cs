@@ -10,9 +10,10 @@ public class TimingScreen : MonoBehaviour
     {
         if (timeFloat > 0)
         {
+            timeFloat = Mathf.Round(timeFloat * 100f) / 100f;
             string min = ((int)timeFloat / 60).ToString("00");
             string sec = ((int)timeFloat % 60).ToString("00");
-            string remainder = (timeFloat %1).ToString("0.##");
+            string remainder = (timeFloat %1).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
             int dotIndex = remainder.IndexOf(".", System.StringComparison.Ordinal);
             remainder = dotIndex >= 0 ? remainder.Substring(dotIndex) : ".";
             while (remainder.Length < 3)

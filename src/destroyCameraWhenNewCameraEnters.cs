@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class destroyCameraWhenNewCameraEnters : MonoBehaviour
 {
-    static float earliestCameraTime;  //this static var will only persist for this session
+    static float earliestCameraTime = float.MaxValue;  //this static var will only persist for this session
     float thisCameraStartTime;
     // Start is called before the first frame update
     void Start()

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class destroyUIWhenNewCameraEnters : MonoBehaviour
 {
-    static float earliestUITime;  //this static var will only persist for this session
+    static float earliestUITime = float.MaxValue;  //this static var will only persist for this session
     float thisUIStartTime;
     // Start is called before the first frame update
     void Start()

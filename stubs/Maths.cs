@@ -174,6 +174,7 @@ namespace UnityEngine
         public static float Abs(float v) { return Math.Abs(v); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+        public static float Round(float f) { return (float)Math.Round(f); }
         public static float Asin(float f) { return (float)Math.Asin(f); }
         public static float Max(float a, float b) { return a > b ? a : b; }
         public static int Max(int a, int b) { return a > b ? a : b; }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -84,6 +85,15 @@ public class TimingTests : LevelTest
         GameTimer.timeMessage = "Well Done!";
         Host.Step();
         Assert.Equal("00:03.25\n01:01.00\n01:00.50\n01:10.00\nWell Done!", screen.timingScreenText.text);
+
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Host.Step();
+            Assert.Equal("00:03.25\n01:01.00\n01:00.50\n01:10.00\nWell Done!", screen.timingScreenText.text);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 
     [Fact]

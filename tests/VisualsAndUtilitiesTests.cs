@@ -104,11 +104,11 @@ public class VisualsAndUtilitiesTests : SceneTest
         });
         Host.Step();
         Transform ring = circle.centerOfPlatformRing.transform;
-        Assert.Equal(4, ring.childCount);
+        Assert.Equal(3, ring.childCount);
         Assert.Equal("Sector(Clone)", ring.GetChild(0).name);
-        Assert.Equal(0f, ring.GetChild(1).eulerAngles.z, 3);
-        Assert.Equal(90f, ring.GetChild(2).eulerAngles.z, 3);
-        Assert.Equal(180f, ring.GetChild(3).eulerAngles.z, 3);
+        Assert.Equal(0f, ring.GetChild(0).eulerAngles.z, 3);
+        Assert.Equal(90f, ring.GetChild(1).eulerAngles.z, 3);
+        Assert.Equal(180f, ring.GetChild(2).eulerAngles.z, 3);
     }
 
     [Fact]
@@ -198,7 +198,7 @@ public class VisualsAndUtilitiesTests : SceneTest
     }
 
     [Fact]
-    public void The_first_camera_UI_and_sky_outlive_a_scene_reload_whose_new_copies_destroy_themselves()
+    public void The_first_camera_UI_and_sky_loaded_after_time_zero_outlive_a_scene_reload_whose_new_copies_destroy_themselves()
     {
         Host.RegisterScene("Level", () =>
         {
@@ -209,6 +209,7 @@ public class VisualsAndUtilitiesTests : SceneTest
             forced.AddComponent<GUITexture>();
             forced.AddComponent<ForcedReset>();
         });
+        Host.Step(3);
         Host.LoadScene("Level");
         Host.Step(5);
         GameObject[] first = { GameObject.Find("Camera"), GameObject.Find("UI"), GameObject.Find("Sky") };
@@ -251,8 +252,10 @@ public class VisualsAndUtilitiesTests : SceneTest
         int caret = 2;
         Assert.Equal('7', digits.Validate(ref text, ref caret, '7'));
         Assert.Equal(3, caret);
+        Assert.Equal("127", text);
         Assert.Equal((char)0, digits.Validate(ref text, ref caret, 'a'));
         Assert.Equal(3, caret);
+        Assert.Equal("127", text);
 
         TMP_InputValidator phone = ScriptableObject.CreateInstance<TMP_PhoneNumberValidator>();
         text = "";

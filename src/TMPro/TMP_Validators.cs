@@ -9,13 +9,14 @@ namespace TMPro
     public class TMP_DigitValidator : TMP_InputValidator
     {
         /// <summary>
-        /// Accepts only the digits 0 to 9 and moves the caret past them. Returning char 0 rejects
-        /// the character.
+        /// Accepts only the digits 0 to 9, puts them in at the caret and moves the caret past them.
+        /// Returning char 0 rejects the character.
         /// </summary>
         public override char Validate(ref string text, ref int pos, char ch)
         {
             if (ch >= '0' && ch <= '9')
             {
+                text = text.Insert(pos, ch.ToString());
                 pos += 1;
                 return ch;
             }
