@@ -317,7 +317,7 @@ public class LaunchMethodUI : MonoBehaviour
 
         foreach (GameObject thisObject in allCablesAvailable)
         {
-            if (thisObject.transform.parent = transform)
+            if (thisObject.transform.parent == transform)
             {
                 if (thisObject.GetComponent<LauncherSettings>().heldByPlayer) if (thisObject.GetComponent<LauncherSettings>().leftHand == true)
                     {

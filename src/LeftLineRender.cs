@@ -56,7 +56,7 @@ public class LeftLineRender : MonoBehaviour
         {
             if(leftOrRight == true)
             {
-                if(stopperexists == true && NewBehaviourScript.leftIsWaiting == false)
+                if(stopperexists == false && NewBehaviourScript.leftIsWaiting == false)
                 {
                     
                     projectileStopper = Instantiate(Resources.Load("BallSphere")) as GameObject;
@@ -69,7 +69,7 @@ public class LeftLineRender : MonoBehaviour
             if(leftOrRight == false)
             {
                 
-                if(stopperexists == true && NewBehaviourScript.rightIsWaiting == false)
+                if(stopperexists == false && NewBehaviourScript.rightIsWaiting == false)
                 {
                     projectileStopper = Instantiate(Resources.Load("BallSphere")) as GameObject;
                     projectileStopper.transform.position = playerHitBox.transform.position;
@@ -91,7 +91,7 @@ public class LeftLineRender : MonoBehaviour
             Vector3.Distance(projectileStopper.transform.position, thisHand.transform.position) > 0.001f)
             {
                 float step = projectilestopperspeed * Time.deltaTime;
-                projectileStopper.transform.position = Vector3.MoveTowards(transform.position, thisHand.transform.position, step);
+                projectileStopper.transform.position = Vector3.MoveTowards(projectileStopper.transform.position, thisHand.transform.position, step);
             }
 
             projectileStopper.transform.position = playerHitBox.transform.position;
@@ -138,10 +138,10 @@ public class LeftLineRender : MonoBehaviour
             playerStopper.transform.rotation = lookrotation;
 
 
-            if(Vector3.Distance(playerStopper.transform.position, thisHand.transform.position) < 0.001f)
+            if(Vector3.Distance(playerStopper.transform.position, thisHand.transform.position) > 0.001f)
             {
                 float step = projectilestopperspeed * Time.deltaTime;
-                playerStopper.transform.position = Vector3.MoveTowards(transform.position, thisProjectile.transform.position, step);
+                playerStopper.transform.position = Vector3.MoveTowards(playerStopper.transform.position, thisProjectile.transform.position, step);
             }
 
 

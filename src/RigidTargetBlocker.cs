@@ -41,7 +41,7 @@ public class RigidTargetBlocker : MonoBehaviour
         }
 
 
-        targetSphereColliderRadius = targetSphere.GetComponent<SphereCollider>().bounds.extents.magnitude;
+        targetSphereColliderRadius = targetSphere.GetComponent<SphereCollider>().bounds.extents.x;
 
     }
 
@@ -146,11 +146,11 @@ public class RigidTargetBlocker : MonoBehaviour
                 Debug.DrawRay(targetSphere.transform.position, crossDir * 8, Color.red);
 
                 float angleRadians = Mathf.Asin(crossDir.magnitude);
-                Vector3 desiredAngularVelocity = crossDir.normalized * angleRadians / Time.deltaTime;
+                Vector3 desiredAngularVelocity = crossDir.normalized * angleRadians / Time.fixedDeltaTime;
 
-                Quaternion worldToBody = transform.rotation * targetsRigidbody.inertiaTensorRotation;
+                Quaternion worldToBody = targetsRigidbody.transform.rotation * targetsRigidbody.inertiaTensorRotation;
                 Vector3 torque = worldToBody * Vector3.Scale(targetsRigidbody.inertiaTensor, Quaternion.Inverse(worldToBody) * desiredAngularVelocity);
-                targetsRigidbody.AddTorque(torque - targetsRigidbody.angularVelocity, ForceMode.Force);
+                targetsRigidbody.AddTorque((torque - targetsRigidbody.angularVelocity) * Time.deltaTime / Time.fixedDeltaTime, ForceMode.Force);
 
             }
         }

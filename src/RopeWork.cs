@@ -604,7 +604,7 @@ public class RopeWork : MonoBehaviour
         }
 
         if (NewBehaviourScript.leftIsSticking && Input.GetKey(KeyboardInputs.leftWindUpKey)) {
-                if (NewBehaviourScript.rightIsSticking || unstickRight) {
+                if (!NewBehaviourScript.rightIsSticking || unstickRight) {
                     pauseIncreasingWindUpTimeLeft = false;
                 }
                 if (!windingUpPreviouslyLeft) {
@@ -636,7 +636,7 @@ public class RopeWork : MonoBehaviour
         }
 
         if (NewBehaviourScript.rightIsSticking && Input.GetKey(KeyboardInputs.rightWindUpKey)) {
-                if (NewBehaviourScript.leftIsSticking || unstickLeft) {
+                if (!NewBehaviourScript.leftIsSticking || unstickLeft) {
                     pauseIncreasingWindUpTimeRight = false;
                 }
                 if (!windingUpPreviouslyRight) {
@@ -842,7 +842,7 @@ public class RopeWork : MonoBehaviour
         
         // Jump while airborne with both cables locked and tight and reeling faster than 0.1
         // releases both at once.
-        if (currentWindUpValueLeft > 0.1f && currentWindUpValueLeft > 0.1f && !rbfpc.Grounded && cableTightLeft && cableLockedLeft && cableLockedRight && cableTightRight && Input.GetKeyDown(KeyboardInputs.jump)) {
+        if (currentWindUpValueLeft > 0.1f && currentWindUpValueRight > 0.1f && !rbfpc.Grounded && cableTightLeft && cableLockedLeft && cableLockedRight && cableTightRight && Input.GetKeyDown(KeyboardInputs.jump)) {
             unstickLeft = true;
             stickToSurfaceLeft.skipToWinder = true;
             unstickRight = true;

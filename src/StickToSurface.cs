@@ -677,7 +677,7 @@ public class StickToSurface : MonoBehaviour
         {
             loc = hit.point;
             Debug.Log(hit.collider.gameObject.name);
-            foundhitpoint = false;
+            foundhitpoint = true;
         }
         else
         {
@@ -868,6 +868,7 @@ public class StickToSurface : MonoBehaviour
                 stuckToAnimatedTarget = true;
                 makePlayerRBSwing.pivotPoint = animatedTargetStuckTo;
                 makePlayerRBSwing.mineCartSphereTarget = animatedTargetStuckTo.transform.parent.gameObject;
+                makePlayerRBSwing.previousLowerSwingRBPosition = makePlayerRBSwing.mineCartSphereTarget.transform.position;
                 makePlayerRBSwing.mineCartParentObject = makePlayerRBSwing.mineCartSphereTarget.transform.parent.gameObject;
                 makePlayerRBSwing.bottomPivot.transform.position = closestSurfaceHit.point;
                 makePlayerRBSwing.bottomPivot.transform.parent = makePlayerRBSwing.mineCartSphereTarget.transform;

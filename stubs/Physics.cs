@@ -229,7 +229,7 @@ namespace UnityEngine
                 if ((layerMask & (1 << c.gameObject.layer)) == 0 || (c.isTrigger && !triggers)) continue;
                 if (c.Distance(origin) - radius <= 0f) continue;
                 float t = 0f, limit = Mathf.Min(maxDistance, best);
-                for (int i = 0; i < 500 && t <= limit; i++)
+                for (int i = 0; i < 500 && t <= limit && t < float.MaxValue; i++)
                 {
                     Vector3 p = origin + dir * t;
                     float d = c.Distance(p) - radius;

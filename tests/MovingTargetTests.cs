@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityStandardAssets.Characters.FirstPerson;
 using Xunit;
 
-public class MovingTargetTests : SceneTest
+public class MovingTargetTests : LevelTest
 {
     RigidTargetBlocker blocker;
     PlayerBlocker rope;
@@ -39,7 +39,7 @@ public class MovingTargetTests : SceneTest
             blocker.paneCollider = blocker.blockerPane.AddComponent<BoxCollider>();
         });
         CableLengthUI.leftCableMaxLengthStatic = 10f;
-        CableLengthUI.leftCurrentLengthStatic = 5f;
+        CableLengthUI.leftCurrentLengthStatic = 5.2f;
         NewBehaviourScript.leftRigidTargetOffSet = 0.5f;
     }
 
@@ -58,7 +58,7 @@ public class MovingTargetTests : SceneTest
         rope.thisRopeLocked = true;
         Host.Step(55);
         Assert.True(blocker.paneCollider.enabled);
-        Assert.Equal(5f + 0.8660254f, blocker.blockerPane.transform.localPosition.z, 3);
+        Assert.Equal(5.2f + 0.5f, blocker.blockerPane.transform.localPosition.z, 3);
         Assert.Equal(1f, target.velocity.y, 3);
 
         target.velocity = Vector3.zero;
@@ -82,6 +82,28 @@ public class MovingTargetTests : SceneTest
         NewBehaviourScript.leftStuckToRigidBodyTarget = false;
         Host.Step();
         Assert.False(blocker.paneCollider.enabled);
+    }
+
+    [Fact]
+    public void A_tight_rope_turns_the_target_by_its_own_inertia_alike_at_any_frame_rate()
+    {
+        BuildRigidTarget();
+        NewBehaviourScript.leftStuckToRigidBodyTarget = true;
+        rope.thisRopeLocked = rope.thisRopeTight = true;
+        player.transform.position = new Vector3(0f, 6f, 0f);
+        target.inertiaTensor = new Vector3(1f, 1f, 4f);
+        Quaternion turned = Quaternion.Euler(0f, 90f, 0f);
+        target.transform.rotation = turned;
+        // The projectile and the player lie 45 degrees apart seen from the target, about world x,
+        // which is the target's own z axis.
+        float expected = 4f * Mathf.PI / 4f;
+        Host.Step();
+        Assert.Equal(expected, target.angularVelocity.x, 3);
+
+        target.angularVelocity = Vector3.zero;
+        target.transform.rotation = turned;
+        Host.Step(2, 0.01f);
+        Assert.InRange(target.angularVelocity.x, expected * 0.98f, expected * 1.01f);
     }
 
     MakePlayerRBSwing swing;
@@ -158,6 +180,39 @@ public class MovingTargetTests : SceneTest
             Host.Step();
         }
         Assert.False(swing.playerRB.isKinematic);
+    }
+
+    [Fact]
+    public void A_shot_stuck_to_a_still_mine_cart_gives_its_pivot_no_speed()
+    {
+        level = Level.Build();
+        Host.Build(() =>
+        {
+            level.left.playerBlockerObject.SetActive(true);
+            level.left.playerBlockerObject.AddComponent<PlayerBlocker>().enabled = false;
+            swing = level.left.playerBlockerObject.AddComponent<MakePlayerRBSwing>();
+            swing.leftOrRight = true;
+            swing.playerObject = level.player;
+            swing.playerRB = level.player.GetComponent<Rigidbody>();
+            swing.parentProjectile = level.left.gameObject;
+            swing.bottomPivot = new GameObject("Bottom Pivot");
+            swing.swingReferenceSphere = new GameObject("Swing Reference");
+            cart = new GameObject("Mine Cart");
+            cart.transform.SetParent(new GameObject("Mine Cart Parent").transform, false);
+            cart.transform.position = new Vector3(0f, 1f, 3.5f);
+            BoxCollider side = Level.Add<BoxCollider>("Mine Cart Side", cart.transform, new Vector3(0f, 0f, -0.5f));
+            side.size = new Vector3(2f, 2f, 0.5f);
+            side.gameObject.layer = 20;
+            side.gameObject.tag = "Green";
+        });
+        Host.Step(2);
+        Host.Tap("escape");
+        Stick(true);
+        Assert.True(NewBehaviourScript.leftStuckToMineCartTarget);
+        Assert.Same(cart, swing.mineCartSphereTarget);
+        Host.Step();
+        Assert.True(swing.velocityOfPivot < 0.01f, swing.velocityOfPivot + "");
+        Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
     }
 
     [Fact]

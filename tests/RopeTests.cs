@@ -106,6 +106,28 @@ public class RopeTests : LevelTest
     }
 
     [Fact]
+    public void Space_releases_both_tight_cables_only_while_both_reel_in()
+    {
+        Play();
+        ((BoxCollider)level.wall.GetComponent(typeof(BoxCollider))).size = new Vector3(40f, 6f, 2f);
+        level.player.transform.rotation = Quaternion.Euler(0f, -40f, 0f);
+        Stick(true);
+        level.player.transform.rotation = Quaternion.Euler(0f, 40f, 0f);
+        Stick(false);
+        Lift();
+        level.player.transform.position += (level.player.transform.position - level.right.transform.position).normalized * 0.1f;
+        Hold(20, "q");
+        Assert.True(LaunchMethodUI.leftCableTightStatic && LaunchMethodUI.rightCableTightStatic);
+        Assert.True(LaunchMethodUI.leftCableLockedStatic && LaunchMethodUI.rightCableLockedStatic);
+        Hold(1, "q", "space");
+        Assert.True(NewBehaviourScript.leftIsSticking && NewBehaviourScript.rightIsSticking);
+
+        Hold(20, "q", "e");
+        Hold(1, "q", "e", "space");
+        Assert.False(NewBehaviourScript.leftIsSticking || NewBehaviourScript.rightIsSticking);
+    }
+
+    [Fact]
     public void With_both_cables_stuck_reeling_in_keeps_their_total_above_the_anchor_gap()
     {
         Play();

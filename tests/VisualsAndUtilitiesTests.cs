@@ -39,7 +39,7 @@ public class VisualsAndUtilitiesTests : SceneTest
     [Fact]
     public void While_the_left_hand_sticks_a_PlayerSphere_is_placed_at_the_projectile_and_q_shortens_it()
     {
-        LeftLineRender render = null;
+        LeftLineRender render = null, right = null;
         Host.Build(() =>
         {
             Player(new Vector3(0f, 1f, 0f));
@@ -47,16 +47,29 @@ public class VisualsAndUtilitiesTests : SceneTest
             render.leftOrRight = true;
             render.thisProjectile.transform.position = new Vector3(0f, 1f, 8f);
             render.thisHand.transform.position = new Vector3(0f, 1f, 0.5f);
+            right = Host.Placeholders(Make<LeftLineRender>("Right Line Render"));
+            right.thisProjectile.transform.position = new Vector3(0f, 1f, 8f);
         });
         Host.Step();
-        Assert.False(render.playerstopperexists);
+        Assert.False(render.playerstopperexists || render.stopperexists);
 
         NewBehaviourScript.leftIsWaiting = false;
+        NewBehaviourScript.rightIsWaiting = false;
         NewBehaviourScript.leftIsSticking = true;
         Host.Step();
         Assert.True(render.playerstopperexists);
         Assert.Equal("PlayerSphere(Clone)", render.playerStopper.name);
         Assert.True(render.playerStopper.transform.position == new Vector3(0f, 1f, 8f));
+        GameObject[] stoppers = { render.projectileStopper, right.projectileStopper };
+        Assert.Equal("BallSphere(Clone)", stoppers[0].name);
+        Assert.True(right.stopperexists);
+        Host.Step();
+        Assert.Same(stoppers[0], render.projectileStopper);
+        Assert.Same(stoppers[1], right.projectileStopper);
+
+        render.thisProjectile.transform.position = new Vector3(0f, 1f, 9f);
+        Host.Step();
+        Assert.Equal(8f + 2f * 0.02f, render.playerStopper.transform.position.z, 4);
 
         Host.SetInput("q");
         Host.Step(10);
