@@ -16,6 +16,19 @@ public class RopeTests : LevelTest
         Host.Step(2);
     }
 
+    /// <summary>Sticks the hands 40 degrees either side of ahead on a widened wall and hangs the
+    /// player on both cables.</summary>
+    void StickBothAndLift()
+    {
+        Play();
+        ((BoxCollider)level.wall.GetComponent(typeof(BoxCollider))).size = new Vector3(40f, 6f, 2f);
+        level.player.transform.rotation = Quaternion.Euler(0f, -40f, 0f);
+        Stick(true);
+        level.player.transform.rotation = Quaternion.Euler(0f, 40f, 0f);
+        Stick(false);
+        Lift();
+    }
+
     [Fact]
     public void A_stuck_cable_locks_in_the_air_and_q_reels_it_in_down_to_the_shortest_length()
     {
@@ -108,13 +121,7 @@ public class RopeTests : LevelTest
     [Fact]
     public void Space_releases_both_tight_cables_only_while_both_reel_in()
     {
-        Play();
-        ((BoxCollider)level.wall.GetComponent(typeof(BoxCollider))).size = new Vector3(40f, 6f, 2f);
-        level.player.transform.rotation = Quaternion.Euler(0f, -40f, 0f);
-        Stick(true);
-        level.player.transform.rotation = Quaternion.Euler(0f, 40f, 0f);
-        Stick(false);
-        Lift();
+        StickBothAndLift();
         level.player.transform.position += (level.player.transform.position - level.right.transform.position).normalized * 0.1f;
         Hold(20, "q");
         Assert.True(LaunchMethodUI.leftCableTightStatic && LaunchMethodUI.rightCableTightStatic);
@@ -130,13 +137,7 @@ public class RopeTests : LevelTest
     [Fact]
     public void With_both_cables_stuck_reeling_in_keeps_their_total_above_the_anchor_gap()
     {
-        Play();
-        ((BoxCollider)level.wall.GetComponent(typeof(BoxCollider))).size = new Vector3(40f, 6f, 2f);
-        level.player.transform.rotation = Quaternion.Euler(0f, -40f, 0f);
-        Stick(true);
-        level.player.transform.rotation = Quaternion.Euler(0f, 40f, 0f);
-        Stick(false);
-        Lift();
+        StickBothAndLift();
         float gap = Vector3.Distance(level.left.transform.position, level.right.transform.position);
         Assert.True(gap > 5f);
 
