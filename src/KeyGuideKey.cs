@@ -4,7 +4,7 @@ using TMPro;
 public class KeyGuideKey : MonoBehaviour
 {
     private float fadedSmallText = 0.9f;
-    private float fullSmallText = 0.9f;
+    private float fullSmallText = 1f;
 
     public string keyFunction;
     public string keyNameString;
