@@ -663,10 +663,11 @@ public class PlayerBlocker : MonoBehaviour
 
 
                 // This uses world distance from pane to hook. Past maximum length the pane is
-                // clamped, marked as end of cable, and the ratchet sounds stop.
+                // clamped, marked as end of cable, and the ratchet sounds stop. Not on a snap
+                // frame, because the distance was measured before the snap.
                 if (leftOrRight)
                 {
-                    if (distancePaneToProjectile > CableLengthUI.leftCableMaxLengthStatic + checkIfThroughPlayerSphere)
+                    if (resizedThisFrame == false && distancePaneToProjectile > CableLengthUI.leftCableMaxLengthStatic + checkIfThroughPlayerSphere)
                     {
                         targetLocalZPosition = CableLengthUI.leftCableMaxLengthStatic + checkIfThroughPlayerSphere;
                         blockerPane.transform.localPosition = new Vector3(0, 0, targetLocalZPosition);
@@ -682,7 +683,7 @@ public class PlayerBlocker : MonoBehaviour
                 }
                 else
                 {
-                    if (distancePaneToProjectile > CableLengthUI.rightCableMaxLengthStatic + checkIfThroughPlayerSphere)
+                    if (resizedThisFrame == false && distancePaneToProjectile > CableLengthUI.rightCableMaxLengthStatic + checkIfThroughPlayerSphere)
                     {
                         targetLocalZPosition = CableLengthUI.rightCableMaxLengthStatic + checkIfThroughPlayerSphere;
                         blockerPane.transform.localPosition = new Vector3(0, 0, targetLocalZPosition);

@@ -100,6 +100,21 @@ public class LegacyRopeTests : SceneTest
     }
 
     [Fact]
+    public void A_hook_stuck_off_axis_snaps_its_pane_past_the_player_and_shows_the_players_distance()
+    {
+        Build();
+        // Where a shot aimed at the crosshair hits a wall 7 m ahead, 0.6 above the player.
+        projectile.transform.position = new Vector3(0f, 1.6f, 7f);
+        Host.Step();
+        NewBehaviourScript.leftIsWaiting = false;
+        NewBehaviourScript.leftIsSticking = true;
+        Host.Step(2);
+        Assert.Equal(Distance + SphereSize + 0.02f, Pane, 3);
+        Assert.False(blocker.endOfCable);
+        Assert.Equal(Distance + 0.02f, CableLengthUI.leftCurrentLengthStatic, 3);
+    }
+
+    [Fact]
     public void Y_pays_the_cable_out_to_its_max_length()
     {
         Build();
